@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Both lifecycle methods are empty, so attaching this component has no effect.
+/// </summary>
+public class FixOutOfLimits : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Empty behaviour. It has no effect at run time.
+/// </summary>
+public class TestUFE : MonoBehaviour {
+	void Start () {
+		
+	}
+	
+	void Update () {
+		
+	}
+}
