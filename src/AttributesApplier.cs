@@ -46,6 +46,9 @@ public class AttributesApplier : MonoBehaviour {
 		// The age field is read here as each character's index.
 		char1Index = UFE.config.player1Character.age;
 		char2Index = UFE.config.player2Character.age;
+		UFE.attributesPlayer1 = CharacterAttributes.OfCharacter (char1Index);
+		if (UFE.gameMode.ToString () == "VersusMode") UFE.attributesPlayer2 = CharacterAttributes.OfCharacter (char2Index);
+		aal.AplyAttributes ();
 
 	}
 }

@@ -11,6 +11,7 @@ public class FixPlayerPrefs : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
         print("fix player prefs Awake");
+        cha = GetComponent<Character>();
         for (int i = 0; i < UFE.config.characters.Length; i++)
         {
             // A level is copied only for the index that matches cha.index, and only when that key

@@ -38,8 +38,8 @@ public class FixWeapons : MonoBehaviour {
         if (SimpleTrail){
             SimpleTrail.Deactivate();
         }
-        // The Animator is re-read from obj only when one is already assigned in the Inspector.
-        if (anim) {
+        // The Animator is read from obj only when none is assigned in the Inspector.
+        if (!anim) {
             anim = obj.GetComponent<Animator>();
         }
         // Records obj's resting local pose; Finished returns it here when no endPosTrans is set.

@@ -89,6 +89,9 @@ namespace FenbeTec
 
         #region PRIVATE_METHODS
 
+        //Picks guest or authenticated services at wake-up, so the manager is ready before any login
+        void Awake() { if (isGuest) PickGuestServices(); else PickAuthenticatedServices(); }
+
         //Starts the establishment of connection with the authenticated services
         void OnGuestGameLoaded(object game, RequestResult result) {
             IdentityServicesManager.Instance.OnGameLoad -= OnGuestGameLoaded;

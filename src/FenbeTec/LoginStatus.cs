@@ -1,0 +1,7 @@
+namespace FenbeTec
+{
+    /// <summary>
+    /// The states a login reports through OnConnectionChange.
+    /// </summary>
+    public enum LoginStatus { LoggedIn, LoggedOut }
+}

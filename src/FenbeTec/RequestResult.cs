@@ -1,0 +1,4 @@
+namespace FenbeTec
+{
+    public enum RequestResult { Success, Fail, Empty }
+}
