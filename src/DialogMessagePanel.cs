@@ -21,10 +21,11 @@ public class DialogMessagePanel : MessagePanel
 
         if (OnOKButtonClick != null)
         {
-            OnOKButtonClick();
-            // Clearing after the call makes subscribers fire once, and they must subscribe again
-            // for the next dialog.
+            OKButtonClickAction action = OnOKButtonClick;
+            // Clearing before the call makes subscribers fire once; they subscribe again for the
+            // next dialog, even from inside the call.
             OnOKButtonClick = null;
+            action();
         }
 
         Destroy(gameObject);
@@ -35,8 +36,9 @@ public class DialogMessagePanel : MessagePanel
 
         if (OnCancelButtonClick != null)
         {
-            OnCancelButtonClick();
+            CancelButtonClickAction action = OnCancelButtonClick;
             OnCancelButtonClick = null;
+            action();
         }
 
 

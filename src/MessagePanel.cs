@@ -26,9 +26,11 @@ public class MessagePanel : MonoBehaviour
     {
         if (OnOKButtonClick != null)
         {
-            OnOKButtonClick();
-            // Handlers are cleared after firing, so each subscription runs for one click only.
+            OKButtonClickAction action = OnOKButtonClick;
+            // Handlers are cleared before firing, so each subscription runs for one click only and
+            // a handler can subscribe again for the next panel.
             OnOKButtonClick = null;
+            action();
         }
         Destroy(gameObject);
     }

@@ -40,4 +40,5 @@ public class StoryMode
 public class GameGUI
 {
 	public CreditsScreen creditsScreen;
+	public MainMenuScreen mainMenuScreen;
 }

@@ -19,6 +19,8 @@ public partial class UFE : MonoBehaviour
 	public static event GameBeginHandler OnGameBegin;
 	public static event MoveHandler OnMove;
 	public static event HitHandler OnHit;
+	public delegate void GameEndsHandler(CharacterInfo winner, CharacterInfo loser);
+	public static event GameEndsHandler OnRoundEnds;
 
 	// Stand-in only: what the engine was asked for, read by the host or a test.
 	public static string currentScreenName;
@@ -41,6 +43,11 @@ public partial class UFE : MonoBehaviour
 	public static void RaiseHit(HitBox strokeHitBox, MoveInfo move, CharacterInfo player)
 	{
 		if (OnHit != null) OnHit(strokeHitBox, move, player);
+	}
+
+	public static void RaiseRoundEnds(CharacterInfo winner, CharacterInfo loser)
+	{
+		if (OnRoundEnds != null) OnRoundEnds(winner, loser);
 	}
 
 	public static CharacterInfo GetPlayer1()
@@ -90,14 +97,37 @@ public partial class UFE : MonoBehaviour
 		audioLog.Add("StopSounds");
 	}
 
+	// The engine's inspector field: the config asset the UFE object starts with.
+	public GlobalInfo UFE_Config;
+
+	void Awake()
+	{
+		if (UFE_Config != null) config = UFE_Config;
+	}
+
+	// The engine opens its first screen when it starts: the main menu, if the config has one.
+	void Start()
+	{
+		if (config != null && config.gameGUI.mainMenuScreen != null) StartMainMenuScreen();
+	}
+
+	public static void StartMainMenuScreen()
+	{
+		ShowScreen(Instantiate(config.gameGUI.mainMenuScreen), "MainMenuScreen");
+	}
+
 	// Replaces the current screen with the credits screen prefab under the UFE canvas.
 	public static void StartCreditsScreen()
 	{
+		ShowScreen(Instantiate(config.gameGUI.creditsScreen), "CreditsScreen");
+	}
+
+	static void ShowScreen(UFEScreen screen, string screenName)
+	{
 		if (currentScreen != null) Destroy(currentScreen.gameObject);
-		CreditsScreen screen = Instantiate(config.gameGUI.creditsScreen);
 		screen.transform.SetParent(GameObject.Find("CanvasGroup/Canvas").transform, false);
 		currentScreen = screen;
-		currentScreenName = "CreditsScreen";
+		currentScreenName = screenName;
 		screen.OnShow();
 	}
 
