@@ -24,6 +24,7 @@ public class AddSoulstones : MonoBehaviour {
 	string key_time_round_won = "key_round_won_time";
 	// Use this for initialization
 	void Start () {
+		UFE.OnRoundEnds += OnRoundEnds;
 	}
 
 	/// <summary>
