@@ -20,7 +20,7 @@ public class AdsTests : EconomyTest
 		ads.OnAdShowSkip += () => events += "S";
 		ads.OnAdShowFail += () => events += "F";
 		ads.Initialize();
-		Wait(() => events != "" || Host.Log.Exists(l => l.StartsWith("Exception: ")));
+		RunUntil(() => events != "" || Host.Log.Exists(l => l.StartsWith("Exception: ")));
 		return ads;
 	}
 
@@ -154,7 +154,7 @@ public class AdsTests : EconomyTest
 		int index = DECardGenerator.characterToUnlock;
 		Assert.Equal("Hero" + index, hero.Find("FrontCard/bgName/txtName").GetComponent<Text>().text);
 		Image portrait = hero.Find("FrontCard/Mask/Illustration").GetComponent<Image>();
-		Assert.True(Wait(() => portrait.enabled && portrait.sprite != null));
+		Assert.True(RunUntil(() => portrait.enabled && portrait.sprite != null));
 
 		Transform prize = cards.First(c => c != hero);
 		int amount = prize.GetComponent<DECardBehavior>().dragonSoulsForCard;

@@ -22,12 +22,7 @@ public class BootTests : GameTest
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) f.SetValue(null, null);
 	}
 
-	/// Frames until done (real HTTP requests answer in real time, so each frame leaves them a moment).
-	static void Until(Func<bool> done, int max = 3000)
-	{
-		for (int i = 0; i < max && !done(); i++) { Host.RunFrames(1); Thread.Sleep(1); }
-		Assert.True(done());
-	}
+	static void Until(Func<bool> done) { Assert.True(RunUntil(done, 3000)); }
 
 	static bool InScene(string name) { return Application.loadedLevelName == name; }
 

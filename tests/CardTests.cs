@@ -27,13 +27,6 @@ public class CardTests : GameTest
 
 	internal static T Get<T>(string path) { return GameObject.Find(path).GetComponent<T>(); }
 
-	/// Runs frames (letting real time pass for the stand-in server) until the condition holds.
-	internal static bool Until(Func<bool> condition, int frames = 2000)
-	{
-		for (int i = 0; i < frames && !condition(); i++) { Host.RunFrames(1); Thread.Sleep(2); }
-		return condition();
-	}
-
 	internal string Portrait(int i) { return Path.Combine(dataPath, "DownloadedPortraits", i + ".png"); }
 
 	/// A portrait of the given size already on disk for character i.
@@ -83,7 +76,7 @@ public class CardTests : GameTest
 		Host.Build(() => At(null, "Multilenguaje", typeof(DontDestroyOnLoad), typeof(Multilenguaje)));
 		Host.RunFrames(1);
 		save(ref PlayerDataManager.playerData);
-		Assert.True(Until(() => GameObject.Find("CanvasGroup/Canvas") != null));
+		Assert.True(RunUntil(() => GameObject.Find("CanvasGroup/Canvas") != null));
 	}
 
 	/// The CreditsScreen prefab, holding what the scripts look up: the reward panel, the collection grid of cards,
@@ -155,7 +148,7 @@ public class CardTests : GameTest
 		OnDisk(0, 8, 8);
 		Boot((ref PlayerData save) => save.isCharacterUnlocked[0] = save.isCharacterUnlocked[2] = true);
 
-		Assert.True(Until(() => File.Exists(Portrait(2))));
+		Assert.True(RunUntil(() => File.Exists(Portrait(2))));
 		Assert.Equal(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "www/portraits/2.png")), File.ReadAllBytes(Portrait(2)));
 		Assert.Equal(new Texture2D(8, 8).EncodeToPNG(), File.ReadAllBytes(Portrait(0)));
 		Assert.False(File.Exists(Portrait(1)));
@@ -168,7 +161,7 @@ public class CardTests : GameTest
 		else Directory.CreateDirectory(Portrait(0)); // the file can't be written
 		Boot((ref PlayerData save) => save.isCharacterUnlocked[0] = save.isCharacterUnlocked[2] = true);
 
-		Assert.False(Until(() => File.Exists(Portrait(0)) || File.Exists(Portrait(2)), 300));
+		Assert.False(RunUntil(() => File.Exists(Portrait(0)) || File.Exists(Portrait(2)), 300));
 	}
 
 	/// Nothing in src starts modes 1 and 2 (RequestImage.DownloadOnDemand, never started, asks for 2): run as a caller would.
@@ -190,7 +183,7 @@ public class CardTests : GameTest
 
 		bool toRequest = mode == 1 && !onDisk;
 		Image target = toRequest ? request.GetComponent<Image>() : Get<Image>(daily + "Mask/Illustration");
-		Assert.True(Until(() => target.sprite != null));
+		Assert.True(RunUntil(() => target.sprite != null));
 		Assert.Equal(onDisk ? 8 : 4, target.sprite.texture.width);
 		Assert.Equal(toRequest, request.GetComponent<Image>().sprite != null && request.GetComponentInParent<StoryModeTextureScreen>().skippable);
 		Assert.Equal(toRequest ? "" : "Hero1", Get<Text>(daily + "bgName/txtName").text);
@@ -298,7 +291,7 @@ public class CardTests : GameTest
 
 		Assert.Equal("Hero1", Get<Text>(Detail + "Name").text);
 		Assert.True(Active(Detail + "UpgradesPanel") && !Active(Detail + "CombosPanel"));
-		Assert.True(Until(() => File.Exists(Portrait(1)) && Width(Big + "/Card3/Mascara/Ilustracion") == 4));
+		Assert.True(RunUntil(() => File.Exists(Portrait(1)) && Width(Big + "/Card3/Mascara/Ilustracion") == 4));
 		Assert.Same(UFE.config.characters[1].profilePictureSmall, Get<Image>(Grid + "1)/Card/Mascara/Ilustracion").sprite.texture);
 	}
 

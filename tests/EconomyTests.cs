@@ -60,12 +60,6 @@ public abstract class EconomyTest : GameTest
 		});
 	}
 
-	/// Runs frames until the condition holds, giving downloads real time (at most 10 s).
-	protected static bool Wait(Func<bool> condition)
-	{
-		return RunUntil(() => { System.Threading.Thread.Sleep(5); return condition(); }, 2000);
-	}
-
 	protected static GameObject Panel() { return GameObject.Find("Canvas/EnergyPanel(Clone)"); }
 
 	protected static void Apply(Func<PlayerData, PlayerData> change)

@@ -20,7 +20,7 @@ public class MenuTests : StoryTest
 		Host.Build(() => { Managers(); Menu(7); menu.music = new AudioClip { name = "menu" }; });
 		Portraits(7);
 		AdsManager.Instance.Initialize();
-		Assert.True(Until(() => AdsManager.Instance.BannerSupports != null));
+		Assert.True(RunUntil(() => AdsManager.Instance.BannerSupports != null));
 
 		menu.SendMessage("OnShow");
 		Host.RunFrames(10);
@@ -215,7 +215,7 @@ public class MenuTests : StoryTest
 		Environment.SetEnvironmentVariable(Host.HostsVariable, "google.com=127.0.0.1:" + ClosedPort());
 		Host.RegisterPrefab("NoConnectionPanel", Host.NewPrefab("NoConnectionPanel", p => p.AddComponent<CheckInternet>()));
 		Host.Build(() => Make("Checker", Make("Canvas", null).transform, typeof(CheckInternet)));
-		Assert.True(Until(() => Host.Log.Count(l => l == "0") == 2)); // the checker's and then the panel's own check
+		Assert.True(RunUntil(() => Host.Log.Count(l => l == "0") == 2)); // the checker's and then the panel's own check
 		return online;
 	}
 
@@ -228,7 +228,7 @@ public class MenuTests : StoryTest
 		Assert.Equal(0f, Time.timeScale);
 		Environment.SetEnvironmentVariable(Host.HostsVariable, online);
 		panel.SendMessage("Retry");
-		Assert.True(Until(() => !panel.activeSelf));
+		Assert.True(RunUntil(() => !panel.activeSelf));
 		Assert.Equal(1f, Time.timeScale);
 		float time = Time.time;
 		Host.RunFrames(1);
@@ -240,7 +240,7 @@ public class MenuTests : StoryTest
 	{
 		string online = Offline();
 		GameObject.Find("NoConnectionPanel(Clone)").SendMessage("Retry");
-		Assert.True(Until(() => Host.Log.Count(l => l == "0") == 3));
+		Assert.True(RunUntil(() => Host.Log.Count(l => l == "0") == 3));
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal(2, Object.FindObjectsOfType<CheckInternet>().Length);
 
@@ -248,7 +248,7 @@ public class MenuTests : StoryTest
 		Environment.SetEnvironmentVariable(Host.HostsVariable, online);
 		Time.timeScale = 0.5f;
 		CheckInternet check = Started<CheckInternet>();
-		Assert.True(Until(() => Time.timeScale == 1f));
+		Assert.True(RunUntil(() => Time.timeScale == 1f));
 		Assert.Single(Object.FindObjectsOfType<CheckInternet>());
 		Assert.True(check.gameObject.activeSelf);
 	}
@@ -268,7 +268,7 @@ public class MenuTests : StoryTest
 			give.SetActive(false);
 		});
 		AdsManager.Instance.Initialize();
-		Assert.True(Until(() => AdsManager.Instance.BannerSupports != null));
+		Assert.True(RunUntil(() => AdsManager.Instance.BannerSupports != null));
 		AdsManager.Instance.ShowAvailableBanner();
 		Assert.True(Advertisement.Banner.isShown);
 

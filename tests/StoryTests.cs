@@ -15,13 +15,6 @@ public abstract class StoryTest : GameTest
 
 	protected DefaultMainMenuScreen menu;
 
-	/// Runs frames and lets real time pass (the stand-in server answers on its own threads).
-	protected static bool Until(Func<bool> done)
-	{
-		for (int i = 0; i < 1000 && !done(); i++) { Host.RunFrames(1); Thread.Sleep(5); }
-		return done();
-	}
-
 	/// Inside Host.Build: the CharacterManager the roster scene left (its Start ran there: disabled here) with
 	/// characters "Hero<i>" (level 3 = unlocked), the UFE config with their infos, and the portrait downloader.
 	protected static CharacterManager Roster(int count, params int[] unlocked)
@@ -51,7 +44,7 @@ public abstract class StoryTest : GameTest
 	{
 		Host.RunFrames(1);
 		foreach (int i in ids) DownloadImage.Instance.StartCoroutine(DownloadImage.Instance.DownloadPortrait(i, null));
-		Assert.True(Until(() => ids.All(DownloadImage.Instance.ExistsPortraitInDisk)));
+		Assert.True(RunUntil(() => ids.All(DownloadImage.Instance.ExistsPortraitInDisk)));
 	}
 
 	/// Inside Host.Build: a Canvas and the main menu screen with its mode choice, story button label and portrait.
@@ -144,7 +137,7 @@ public class StoryTests : StoryTest
 		Assert.Equal("Text 12", TextOf(worlds[2], "Name"));
 		Assert.NotNull(GameObject.Find("Canvas/LoadingPanel(Clone)"));
 
-		Assert.True(Until(() => GameObject.Find("LoadingPanel(Clone)") == null));
+		Assert.True(RunUntil(() => GameObject.Find("LoadingPanel(Clone)") == null));
 		Assert.True(new[] { 10, 11, 12, 13, 14 }.All(DownloadImage.Instance.ExistsPortraitInDisk));
 		Assert.False(DownloadImage.Instance.ExistsPortraitInDisk(15));
 		Host.RunFrames(30);
@@ -188,7 +181,7 @@ public class StoryTests : StoryTest
 			Environment.SetEnvironmentVariable(Host.HostsVariable, StandInServer.PortraitHost + "=127.0.0.1:" + ClosedPort());
 			Host.Log.Clear();
 		});
-		Assert.True(Until(() => Host.Log.Any(l => l.StartsWith("there was error"))));
+		Assert.True(RunUntil(() => Host.Log.Any(l => l.StartsWith("there was error"))));
 		Host.RunFrames(5);
 		Assert.NotNull(GameObject.Find("Canvas/LoadingPanel(Clone)"));
 		Assert.False(DownloadImage.Instance.ExistsPortraitInDisk(1));
