@@ -40,23 +40,23 @@ public class CreditsScreen : UFEScreen {
 	/// XP is enough and the level is below the cap.
 	/// </summary>
 	public void UpgradeAttack () {
-		Character character = CharacterManager.Instance.FindCharacter (shownCharacterIndex);
-		ResourcesManager.XP -= CalculateAttributeCost (character.attackLevel);
-		character.attackLevel++;
-		RaiseAttributesLevelChange ();
+		Upgrade (ref CharacterManager.Instance.FindCharacter (shownCharacterIndex).attackLevel);
 	}
 
 	public void UpgradeDefense () {
-		Character character = CharacterManager.Instance.FindCharacter (shownCharacterIndex);
-		ResourcesManager.XP -= CalculateAttributeCost (character.defenseLevel);
-		character.defenseLevel++;
-		RaiseAttributesLevelChange ();
+		Upgrade (ref CharacterManager.Instance.FindCharacter (shownCharacterIndex).defenseLevel);
 	}
 
 	public void UpgradeVelocity () {
-		Character character = CharacterManager.Instance.FindCharacter (shownCharacterIndex);
-		ResourcesManager.XP -= CalculateAttributeCost (character.velocityLevel);
-		character.velocityLevel++;
+		Upgrade (ref CharacterManager.Instance.FindCharacter (shownCharacterIndex).velocityLevel);
+	}
+
+	/// <summary>
+	/// Spends the XP cost of the shown character's level and raises it.
+	/// </summary>
+	void Upgrade (ref int level) {
+		ResourcesManager.XP -= CalculateAttributeCost (level);
+		level++;
 		RaiseAttributesLevelChange ();
 	}
 

@@ -157,7 +157,7 @@ public class BootTests : GameTest
 		Until(() => InScene("Roster"));
 		Assert.True(IdentityServicesManager.Instance.IsGuest);
 		Assert.True(IdentityServicesManager.Instance.IsLoggedIn);
-		Assert.True(UnityEngine.Object.FindObjectOfType<GuestLogin>().IsLoggedIn);
+		Assert.True(Find("Managers/GuestServices").GetComponent<GuestLogin>().IsLoggedIn);
 	}
 
 	// J1 failure: an unreadable account save -> MessagePanel; its OK loads again (now empty) and boots on.
