@@ -325,7 +325,7 @@ public class BootTests : GameTest
 	[Fact]
 	public void Loading_ProgressThenTrainingRoomMainMenu()
 	{
-		FirstRun(2);
+		int hero = FirstRun(2);
 		Slider slider = Find("Canvas/Slider").GetComponent<Slider>();
 		Text text = Find("Canvas/Progress").GetComponent<Text>();
 		Host.RunFrames(2);
@@ -336,9 +336,10 @@ public class BootTests : GameTest
 		Until(() => UFE.currentScreenName == "MainMenuScreen");
 		Assert.True(InScene("TrainingRoom"));
 		Assert.IsType<DefaultMainMenuScreen>(UFE.currentScreen);
-		Assert.NotNull(Find("CanvasGroup/Canvas/MainMenuScreen(Clone)/Character Portrait").GetComponent<Image>().sprite);
 		Assert.Equal("Story mode, rank 0", Find("Button_StoryMode/Text").GetComponent<Text>().text);
 
+		// The menu shows the portrait from disk; on a first run the hero's download may still be on its way.
+		Until(() => File.Exists(Path.Combine(dataPath, "DownloadedPortraits", hero + ".png")));
 		UFE.currentScreenName = null;
 		SecondRun();
 		Until(() => UFE.currentScreenName == "MainMenuScreen");
