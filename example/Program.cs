@@ -3,10 +3,11 @@
 // Then reads lines from standard input:
 //   frames N              runs N frames
 //   scene                 prints the loaded scene and the UFE screen shown
-//   PATH MESSAGE [ARG]    sends MESSAGE (with ARG) to the active object at PATH (a click), then runs 10 frames
+//   PATH MESSAGE [ARG]    (PATH in double quotes when it holds spaces) sends MESSAGE (with ARG) to the active object at PATH (a click), then runs 10 frames
 // The game's log (Debug.Log, print...) goes to the console.
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 
@@ -27,7 +28,9 @@ public static class Program
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
-			string[] words = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+			int quote = line.StartsWith("\"") ? line.IndexOf('"', 1) : -1; // a PATH in double quotes may hold spaces
+			string[] words = quote < 0 ? line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries)
+				: new[] { line.Substring(1, quote - 1) }.Concat(line.Substring(quote + 1).Split(' ', 2, StringSplitOptions.RemoveEmptyEntries)).ToArray();
 			if (words.Length == 0) continue;
 			Console.WriteLine("> " + line);
 			if (words[0] == "frames" && words.Length == 2) Run(int.Parse(words[1]));

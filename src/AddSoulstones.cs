@@ -27,6 +27,10 @@ public class AddSoulstones : MonoBehaviour {
 		UFE.OnRoundEnds += OnRoundEnds;
 	}
 
+	void OnDestroy () {
+		UFE.OnRoundEnds -= OnRoundEnds;
+	}
+
 	/// <summary>
 	/// Clears isWorking after 30 seconds so the next round end can open a new window.
 	/// </summary>

@@ -49,6 +49,7 @@ public class AttributesApplier : MonoBehaviour {
 		UFE.attributesPlayer1 = CharacterAttributes.OfCharacter (char1Index);
 		if (UFE.gameMode.ToString () == "VersusMode") UFE.attributesPlayer2 = CharacterAttributes.OfCharacter (char2Index);
 		aal.AplyAttributes ();
+		Singleton<ComboMovesManager>.Instance.AplyMovesForCharacterInfo (playerChar1);
 
 	}
 }

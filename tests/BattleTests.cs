@@ -132,6 +132,12 @@ public class BattleTests : SceneTest
 		UFE.RaiseRoundEnds(foe, me);
 		Host.RunFrames(15, 1f);
 		Assert.True(open()); // a full window again: the ignored round end left no timer behind
+		Host.RunFrames(15, 1f);
+		AddSoulstones prizes = C<AddSoulstones>("Prizes");
+		UnityEngine.Object.Destroy(prizes.gameObject);
+		Host.RunFrames(1);
+		UFE.RaiseRoundEnds(me, foe); // the destroyed object no longer listens
+		Assert.False((bool)working.GetValue(prizes));
 	}
 
 	[Fact]
