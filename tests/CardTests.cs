@@ -138,7 +138,7 @@ public class CardTests : GameTest
 
 	static bool Active(string path) { return GameObject.Find(path) != null; }
 
-	static int Width(string path) { return Get<Image>(path).sprite.texture.width; }
+	static int Width(string path) { return Get<Image>(path).sprite?.texture.width ?? 0; } // 0 until a sprite is set
 
 	// ---- J19 portraits ----
 

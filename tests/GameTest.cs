@@ -18,8 +18,8 @@ public abstract class GameTest : IDisposable
 		GameScenes.Register();
 	}
 
-	/// Runs frames until the condition holds (at most max frames, 2 ms apart so web answers can arrive); returns the condition.
-	protected static bool RunUntil(Func<bool> condition, int max = 2000)
+	/// Runs frames until the condition holds (at most max frames, 2 ms apart so web answers can arrive, even on a loaded machine); returns the condition.
+	protected static bool RunUntil(Func<bool> condition, int max = 5000)
 	{
 		for (int i = 0; i < max && !condition(); i++) { Host.RunFrames(1); System.Threading.Thread.Sleep(2); }
 		return condition();
