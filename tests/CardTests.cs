@@ -357,15 +357,11 @@ public class CardTests : GameTest
 		Assert.Equal((500, 2, 2, 0), (ResourcesManager.Gold, ResourcesManager.Plutonium, hero.equippedPunchMove, hero.equippedKickMove));
 		Assert.True(Active(item + "0/ButtonUnequip") && Active(item + "1/ButtonEquip") && Active(item + "2/ButtonUnequip"));
 
-		Host.Build(() => At(null, "Battle", typeof(AttributesApplier)));
-		UFE.gameMode = GameMode.VersusMode;
-		UFE.config.player1Character = info; UFE.config.player2Character = UFE.config.characters[1];
-		void Begin() { UFE.RaiseGameBegin(UFE.GetPlayer1(), UFE.GetPlayer2(), new StageOptions()); }
-		Begin();
+		CombatTests.Battle(GameMode.VersusMode, 1);
 		Assert.Equal(new[] { true, false, true }, Array.ConvertAll(info.moves[0].attackMoves, m => m.onPressExecution));
 		Assert.Equal(new[] { ButtonPress.Button3, ButtonPress.Button4 }, Array.ConvertAll(UFE.config.player1_Inputs, r => r.engineRelatedButton));
 		Click(0, "OnUnequipClick");
-		Begin();
+		UFE.RaiseGameBegin(UFE.GetPlayer1(), UFE.GetPlayer2(), new StageOptions());
 		Assert.Equal(-1, hero.equippedKickMove);
 		Assert.Equal(new[] { false, false, true }, Array.ConvertAll(info.moves[0].attackMoves, m => m.onPressExecution));
 		Assert.Equal(new[] { ButtonPress.Button3, ButtonPress.Button2 }, Array.ConvertAll(UFE.config.player1_Inputs, r => r.engineRelatedButton));

@@ -5,8 +5,7 @@ using static CardTests;
 /// J24: the fighters' attributes applied when UFE's game begins, from the boot's characters.
 public class CombatTests : GameTest
 {
-	/// Boots with heroes 0 (attack 2, defence 1, velocity 3) and 1 (attack 4), builds the battle scene's
-	/// AttributesApplier and a Cheats panel, and begins a game of the given mode between the two UFE characters.
+	/// Boots with heroes 0 (attack 2, defence 1, velocity 3) and 1 (attack 4), then the battle.
 	static void Fight(GameMode mode, int player2, int defeated = 0, bool easy = false)
 	{
 		Cheats.easyCombats = false;
@@ -16,6 +15,13 @@ public class CombatTests : GameTest
 			save.characterAttackLevels[0] = 2; save.characterDefenseLevels[0] = 1; save.characterVelocityLevels[0] = 3;
 			save.characterAttackLevels[1] = 4; save.historyCharactersDefeated = defeated;
 		});
+		Battle(mode, player2, easy);
+	}
+
+	/// The battle scene's AttributesApplier and Cheats panel after the boot, and a game of the given mode begun between
+	/// UFE characters 0 and player2, raised as the engine raises it.
+	internal static void Battle(GameMode mode, int player2, bool easy = false)
+	{
 		Host.Build(() => { At(null, "Battle", typeof(AttributesApplier)); At(null, "Cheats", typeof(Cheats)); });
 		if (easy) GameObject.Find("Cheats").SendMessage("SetEasyCombats");
 		UFE.gameMode = mode;
