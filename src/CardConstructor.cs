@@ -95,13 +95,15 @@ public class CardConstructor : MonoBehaviour {
 			if(bigPortrait != null) 
 			{
 				Destroy( bigPortrait ) ;
+				// Its sprite goes with it, so a failed load below leaves no sprite of a destroyed texture.
+				GameObject.Find("CanvasGroup/Canvas/CreditsScreen(Clone)/PanelDetalleCarta/UpgradesPanel/ImagenGrande/Card3/Mascara/Ilustracion").GetComponent<Image>().sprite = null;
 			}
 
 			bigPortrait = Singleton<DownloadImage>.Instance.LoadBigPortraitFromDisk (indice);//Retorna NULL en caso de error
 
 
 		
-			// If the load fails, the illustration keeps whatever sprite it already had.
+			// If the load fails, the illustration keeps any sprite not built from the released texture.
 			if(bigPortrait != null) {
 				Sprite campo2 = Sprite.Create(bigPortrait, new Rect(0,0, bigPortrait.width, bigPortrait.height),  new Vector2(0.5f, 0.5f)); 
 				GameObject.Find("CanvasGroup/Canvas/CreditsScreen(Clone)/PanelDetalleCarta/UpgradesPanel/ImagenGrande/Card3/Mascara/Ilustracion").GetComponent<Image>(). sprite = campo2;

@@ -85,7 +85,9 @@ public class CharacterManager : Singleton<CharacterManager>
         int len = unlockedCharacters.Count;
         print("unlocked Count " + len);
         // Random.Range with ints excludes the upper bound, so 0..len-1; with no unlocked
-        // characters len is 0 and the indexing below throws.
+        // characters there is no portrait to give.
+        if (len == 0)
+            return null;
         int indexL = Random.Range(0, len);
         Character c = unlockedCharacters[indexL];
         Texture2D tex = DownloadImage.Instance.LoadBigPortraitFromDisk(c.index);
@@ -143,8 +145,8 @@ public class CharacterManager : Singleton<CharacterManager>
 
     private void HandleMissingPortraitDownloaded(int resultCode) {
         // Any nonzero code stops the chain and leaves the remaining characters queued until the
-        // next check.
-        if (resultCode == 0)
+        // next check. A chain started before the last check may find the list already emptied.
+        if (resultCode == 0 && noPortraitCharacters.Count != 0)
         {
             //Remove character from missing portrait list
             noPortraitCharacters.RemoveAt(0);
@@ -231,8 +233,9 @@ public class CharacterManager : Singleton<CharacterManager>
     }
     public int unlock_Random_Champion()
     {
-        // readyToUnlock is static and never cleared here, so repeated calls append duplicates and
-        // weight earlier candidates.
+        // readyToUnlock is static, so it is cleared first: each call draws from the characters
+        // locked now.
+        readyToUnlock.Clear();
         foreach (Character chara in characters)
         {
             if (chara.level < 3)

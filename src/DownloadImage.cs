@@ -79,6 +79,7 @@ public class DownloadImage : Singleton<DownloadImage>
 
             WWW www = new WWW(url);
             yield return www;
+            portraits[i] = www.texture;
         }
         Singleton<AssetBundleAdapter>.Instance.ChangePortraitsFromDisk(charIndex, portraits);
     }
@@ -154,7 +155,7 @@ public class DownloadImage : Singleton<DownloadImage>
                 {
                     // LoadImageIntoTexture replaces the placeholder 4x4 size with the image's own
                     // size.
-                    portrait = new Texture2D(4, 4, TextureFormat.DXT5, false);
+                    portrait = new Texture2D(4, 4, TextureFormat.RGBA32, false);
                     www.LoadImageIntoTexture(portrait);
 
                     // The file is always written as PNG, so the cache check and the loaders only
@@ -196,7 +197,9 @@ public class DownloadImage : Singleton<DownloadImage>
                     print("returnImage 1");
 
                     UnityEngine.Debug.Log("Giving pic");
-                    Singleton<RequestImage>.Instance.LoadImage(portrait);
+                    // Only a downloaded portrait is passed on; after a failed download it was destroyed above.
+                    if (portrait)
+                        Singleton<RequestImage>.Instance.LoadImage(portrait);
 
                     yield return true;
                     yield break;
@@ -204,7 +207,8 @@ public class DownloadImage : Singleton<DownloadImage>
                 else if (returnImage ==2)
                 {
                     print("returnImage 2");
-                    Singleton<AssetBundleAdapter>.Instance.ChangePortraitDailyEvent(charIndex, portrait);
+                    if (portrait)
+                        Singleton<AssetBundleAdapter>.Instance.ChangePortraitDailyEvent(charIndex, portrait);
 
                     yield return true;
                     yield break;
@@ -244,11 +248,12 @@ public class DownloadImage : Singleton<DownloadImage>
 
         if (statusCode == 0)
         {
-            Texture2D downloadedPortraitTexture = new Texture2D(4, 4, TextureFormat.DXT5, false);
+            Texture2D downloadedPortraitTexture = new Texture2D(4, 4, TextureFormat.RGBA32, false);
 
             www.LoadImageIntoTexture(downloadedPortraitTexture);
 
             byte[] bytes = downloadedPortraitTexture.EncodeToPNG();
+            Destroy(downloadedPortraitTexture);
 
             string filePath = Application.persistentDataPath + "/DownloadedPortraits/" + characterIndex + ".png";
 

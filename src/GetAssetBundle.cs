@@ -15,15 +15,14 @@ public class GetAssetBundle : MonoBehaviour {
 
     IEnumerator DownloadAndCache()
     {
-        // Always asks for cache version 1, whatever the version field holds.
-        WWW www = WWW.LoadFromCacheOrDownload(BundleURL, 1);
+        // A higher version than the cached one downloads the bundle again.
+        WWW www = WWW.LoadFromCacheOrDownload(BundleURL, version);
 
         yield return www;
 
         AssetBundle bundle = www.assetBundle;
 
-        // Loads a fixed asset name, not AssetName.
-        AssetBundleRequest request = bundle.LoadAssetAsync("flashnatobundle", typeof(GameObject));
+        AssetBundleRequest request = bundle.LoadAssetAsync(AssetName, typeof(GameObject));
         yield return request;
 
         GameObject obj = request.asset as GameObject;

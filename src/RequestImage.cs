@@ -61,6 +61,7 @@ public class RequestImage : Singleton<RequestImage>
             Texture2D portrait = new Texture2D(4, 4, TextureFormat.DXT5, false);
             portrait.name = characterToDownload.ToString();
             www.LoadImageIntoTexture(portrait);
+            www.Dispose();
             LoadImage(portrait);
         }
     }

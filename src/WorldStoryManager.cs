@@ -106,7 +106,7 @@ public class WorldStoryManager : MonoBehaviour {
 
 	/// <summary>
 	/// Portraits are handled one at a time, and each callback starts the next. The loading panel is
-	/// closed only when the list is empty.
+	/// closed when the list is empty or a download fails.
 	/// </summary>
 	void DownloadPortraitForNextCharacter () {
 
@@ -127,10 +127,13 @@ public class WorldStoryManager : MonoBehaviour {
 	}
 
 	void HandleMissingPortraitDownloaded (int resultCode) {
-		// On a non-zero result the chain stops, and the loading panel stays up.
+		// On a non-zero result the chain stops and the loading panel closes; the rest wait for the
+		// map's next start.
 		if (resultCode == 0) {
 			currentWorldCharacters.RemoveAt(0);
 			DownloadPortraitForNextCharacter();
+		} else {
+			ShowLoadingPanel(false);
 		}
 	}
 

@@ -147,7 +147,7 @@ public class BattleTests : SceneTest
 		AssetBundle bundle = new AssetBundle(), heroes = new AssetBundle();
 		bundle.Add("flashnatobundle", model);
 		Host.RegisterAssetBundle("C:/Users/Mibetia/Desktop/flashnatobundle.manifest", bundle);
-		Host.Build(() => G("Loader", null, typeof(GetAssetBundle)));
+		Host.Build(() => G("Loader", null, typeof(GetAssetBundle)).GetComponent<GetAssetBundle>().AssetName = "flashnatobundle");
 		Host.RunFrames(3);
 		Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
 		Assert.Null(bundle.LoadAsset("flashnatobundle")); // loaded, then the bundle unloaded...

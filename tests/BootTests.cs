@@ -340,6 +340,8 @@ public class BootTests : GameTest
 
 		// The menu shows the portrait from disk; on a first run the hero's download may still be on its way.
 		Until(() => File.Exists(Path.Combine(dataPath, "DownloadedPortraits", hero + ".png")));
+		RunUntil(() => false, 100); // the pick's and the save's portrait chains both end
+		Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
 		UFE.currentScreenName = null;
 		SecondRun();
 		Until(() => UFE.currentScreenName == "MainMenuScreen");

@@ -165,8 +165,8 @@ public class CardTests : GameTest
 	}
 
 	/// Nothing in src starts modes 1 and 2 (RequestImage.DownloadOnDemand, never started, asks for 2): run as a caller would.
-	[Theory, InlineData(1, false), InlineData(2, false), InlineData(1, true)]
-	public void BeginDownloadSetsTheImageOfItsMode(int mode, bool onDisk)
+	[Theory, InlineData(1, false), InlineData(2, false), InlineData(1, true), InlineData(1, false, true), InlineData(2, false, true)]
+	public void BeginDownloadSetsTheImageOfItsMode(int mode, bool onDisk, bool hostDown = false)
 	{
 		if (onDisk) OnDisk(1, 8, 6);
 		Boot((ref PlayerData save) => { });
@@ -179,10 +179,18 @@ public class CardTests : GameTest
 			request.charIndex = 1;
 		});
 		Host.RunFrames(1);
+		if (hostDown) Environment.SetEnvironmentVariable(Host.HostsVariable, StandInServer.HostsSetting(1));
 		request.StartCoroutine(DownloadImage.Instance.BeginDownload(1, mode));
 
 		bool toRequest = mode == 1 && !onDisk;
 		Image target = toRequest ? request.GetComponent<Image>() : Get<Image>(daily + "Mask/Illustration");
+		if (hostDown) // nothing downloaded: no portrait is passed on
+		{
+			Assert.True(RunUntil(() => Host.Log.Contains("returnImage " + mode)));
+			Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
+			Assert.Null(target.sprite);
+			return;
+		}
 		Assert.True(RunUntil(() => target.sprite != null));
 		Assert.Equal(onDisk ? 8 : 4, target.sprite.texture.width);
 		Assert.Equal(toRequest, request.GetComponent<Image>().sprite != null && request.GetComponentInParent<StoryModeTextureScreen>().skippable);
@@ -208,6 +216,10 @@ public class CardTests : GameTest
 		GameObject.Find(Big).SendMessage("upgrade");
 		Assert.Equal(3, CharacterManager.Instance.FindCharacter(1).level);
 		Assert.Equal(8, DragonSouls.Instance.dragonSouls);
+		Assert.Equal(2, CharacterManager.Instance.unlock_Random_Champion()); // the one still locked
+		CharacterManager.Instance.UnlockCharacter(2);
+		Assert.Equal(-1, CharacterManager.Instance.unlock_Random_Champion()); // all unlocked: souls instead
+		Assert.Equal(23, DragonSouls.Instance.dragonSouls);
 	}
 
 	[Theory, InlineData(0, 12, 3), InlineData(4, 24, 5), InlineData(7, 56, 8), InlineData(8, 0, 8)]

@@ -42,7 +42,7 @@ public class MenuTests : StoryTest
 		UFE.completedWorlds = worlds;
 		UFE.language = null;
 		Sprite kept = Sprite.Create(new Texture2D(2, 2), new Rect(0, 0, 2, 2), Vector2.zero);
-		Host.Build(() => Menu(2));
+		Host.Build(() => { if (worlds == 5) Menu(); else Menu(2); }); // none unlocked: no portrait either
 		GameObject.Find("Character Portrait").GetComponent<Image>().sprite = kept;
 		menu.SendMessage("OnShow");
 		Text text = menu.transform.Find("Button_StoryMode/Text").GetComponent<Text>();

@@ -173,7 +173,7 @@ public class StoryTests : StoryTest
 	}
 
 	[Fact]
-	public void J25_PortraitOnDiskCountsAsDownloadedAFailedDownloadKeepsTheLoadingPanel()
+	public void J25_PortraitOnDiskCountsAsDownloadedAFailedDownloadClosesTheLoadingPanel()
 	{
 		Map(0, 0, () =>
 		{
@@ -183,7 +183,7 @@ public class StoryTests : StoryTest
 		});
 		Assert.True(RunUntil(() => Host.Log.Any(l => l.StartsWith("there was error"))));
 		Host.RunFrames(5);
-		Assert.NotNull(GameObject.Find("Canvas/LoadingPanel(Clone)"));
+		Assert.Null(GameObject.Find("Canvas/LoadingPanel(Clone)"));
 		Assert.False(DownloadImage.Instance.ExistsPortraitInDisk(1));
 		Assert.DoesNotContain("Charindex to download: 0", Host.Log);
 		Assert.DoesNotContain("Charindex to download: 2", Host.Log);

@@ -39,9 +39,10 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         byte[] png; // the PNG it holds, if it was loaded from one
+        readonly bool compressed; // DXT1/DXT5: loading keeps the compression, and EncodeToPNG can't encode it
 
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
+        public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { compressed = format == TextureFormat.DXT1 || format == TextureFormat.DXT5; }
 
         // PNG only: the size comes from the IHDR chunk.
         public bool LoadImage(byte[] data)
@@ -54,7 +55,11 @@ namespace UnityEngine
         }
         static int ReadInt(byte[] b, int i) { return b[i] << 24 | b[i + 1] << 16 | b[i + 2] << 8 | b[i + 3]; }
 
-        public byte[] EncodeToPNG() { return png != null ? (byte[])png.Clone() : BlankPng(width, height); }
+        public byte[] EncodeToPNG()
+        {
+            if (compressed) { Debug.LogError("Unsupported texture format - needs to be uncompressed"); return null; }
+            return png != null ? (byte[])png.Clone() : BlankPng(width, height);
+        }
 
         // A valid PNG of blank RGBA pixels.
         static byte[] BlankPng(int w, int h)
