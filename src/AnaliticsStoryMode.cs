@@ -71,7 +71,5 @@ public class AnaliticsStoryMode : Singleton<AnaliticsStoryMode> {
 			break;
 		}
 
-		UFE.config.aiOptions.inputFrequency = 0;
-
 	}
 }

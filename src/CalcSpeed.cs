@@ -43,8 +43,9 @@ public class CalcSpeed : MonoBehaviour {
 	}
 
 	IEnumerator MyCoroutine(){
-		// Yielding a number resumes after one frame, so the smooth stop begins on the next frame.
-		yield return 31;
+		// Resumes at the end of this frame, after every CalcSpeed's Update has seen the flag, so the
+		// flag is cleared before the next frame's Update could fire the trail a second time.
+		yield return new WaitForEndOfFrame();
 		xWeapon.StopSmoothly (0.3f);
 
 		activateTrail = false;

@@ -26,9 +26,10 @@ public class CopyPositionOffset : MonoBehaviour
     void Update()
     {
         // speed is a per-frame blend factor, so the follow rate depends on frame rate; 1 snaps
-        // instantly.
+        // instantly. The rotation blends without the offset, each angle the short way round.
         transform.position = Vector3.Lerp(transform.position, g.transform.position, speed);
-        Vector3 final = Vector3.Lerp(transform.eulerAngles, toCopy.transform.eulerAngles, speed);
+        Vector3 from = transform.eulerAngles - angl, to = toCopy.transform.eulerAngles;
+        Vector3 final = new Vector3(Mathf.LerpAngle(from.x, to.x, speed), Mathf.LerpAngle(from.y, to.y, speed), Mathf.LerpAngle(from.z, to.z, speed));
 
         transform.eulerAngles = final + angl;
     }

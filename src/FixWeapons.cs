@@ -32,6 +32,7 @@ public class FixWeapons : MonoBehaviour {
     private CharacterInfo myCharacter;
     private MoveInfo currentMove;
     private MecanimControl mecControl;
+    private GameObject copy;
 
 	// Use this for initialization
 	void Start () {
@@ -159,7 +160,7 @@ public class FixWeapons : MonoBehaviour {
     }
     /// <summary>
     /// Starts a special move: optionally plays the dance clip, replaces obj with a new copy of
-    /// tempObj, and starts following the hand targets.
+    /// tempObj (destroying the copy an earlier Init made), and starts following the hand targets.
     /// </summary>
     public void Init(GameObject tempObj)
     {
@@ -172,7 +173,8 @@ public class FixWeapons : MonoBehaviour {
         {
             // A replacement copy does not carry the finishPos and finishRot recorded from the old
             // obj.
-            obj = Instantiate(tempObj) as GameObject;
+            Destroy(copy);
+            obj = copy = Instantiate(tempObj) as GameObject;
         }
         trigger = true;
         // The trail turns on 0.2 seconds later, so its first frame does not streak from the prop's
@@ -233,8 +235,8 @@ public class FixWeapons : MonoBehaviour {
 
     void OnHit(HitBox strokeHitBox, MoveInfo move, CharacterInfo hitter)
     {
-        // Any hit made by someone other than this fighter ends the move immediately.
-        if (myCharacter != hitter)
+        // Any hit made by someone other than this fighter ends a running move immediately.
+        if (myCharacter != hitter && trigger)
         {
             Finished();
         }

@@ -221,12 +221,12 @@ public class ItemGameObjectSelection : MonoBehaviour
     /// <returns></returns>
     public GameObject get_GO_activo()
     {
-        // Under IA the default is forced and the child object returned; otherwise this component's
-        // own object is returned.
+        // Under IA the default is forced and the child object returned (none for the -10 "none"
+        // default); otherwise this component's own object is returned.
         if (transform.parent.name == "IA")
         {
             _init(defaultGO);
-            return objects[index];
+            return index >= 0 && objects[index].activeSelf ? objects[index] : null;
         }
 
         if (!load)

@@ -6,6 +6,7 @@ public class ThreadWebCreator : MonoBehaviour {
 	public float goalTimer = 0.5f;
 
 	float posXInit;
+	Material material;
 	Transform target;
 	float timer = 0;
 
@@ -13,6 +14,8 @@ public class ThreadWebCreator : MonoBehaviour {
 		// The start point is fixed at the spawn position, and the end point follows this object.
 		thread.SetPosition(0, this.transform.position);
 		posXInit = this.transform.position.x;
+		// Kept for the recoil thread, as the renderer is destroyed before OnDestroy runs.
+		material = thread.material;
 		UFE.OnHit += OnHit;
 	}
 	
@@ -44,7 +47,7 @@ public class ThreadWebCreator : MonoBehaviour {
 			GameObject secondThread = new GameObject ();
 			secondThread.transform.position = this.transform.position;
 			secondThread.AddComponent<LineRenderer> ();
-			secondThread.GetComponent<LineRenderer> ().material = thread.material;
+			secondThread.GetComponent<LineRenderer> ().material = material;
 			secondThread.GetComponent<LineRenderer> ().SetWidth (0.2f, 0.2f);
 			secondThread.AddComponent<ThreadWebRecoiler> ();
 			secondThread.GetComponent<ThreadWebRecoiler> ().posXGoal = posXInit;

@@ -61,6 +61,15 @@ public class BattleTests : SceneTest
 		Assert.Equal(o["LeftHand"].transform.position, prop.position);
 		UFE.RaiseHit(new HitBox(), punch, foe);
 		Assert.Equal(new Vector3(0, 0, -1), prop.localPosition);
+
+		FixWeapons fix = C<FixWeapons>("Rig");
+		G("Axe", null);
+		fix.SendMessage("Init", o["Axe"]);
+		GameObject first = fix.obj;
+		fix.SendMessage("Init", o["Axe"]);
+		Host.RunFrames(1);
+		Assert.False(first); // the earlier copy is gone, the new one and the Inspector's prop stay
+		Assert.True(fix.obj && o["Hammer"] && o["Axe"]);
 	}
 
 	[Fact]

@@ -171,6 +171,9 @@ public class BehaviourTests : SceneTest
 			G("Follower", null, typeof(CopyPositionOffset)).transform.position = new Vector3(0, 2, -5);
 			o["Follower"].transform.eulerAngles = new Vector3(10, 0, 0);
 			C<CopyPositionOffset>("Follower").toCopy = o["Target"].transform; C<CopyPositionOffset>("Follower").speed = 1;
+			G("Turned", null).transform.eulerAngles = new Vector3(0, 340, 0);
+			G("Lagger", null, typeof(CopyPositionOffset)).transform.eulerAngles = new Vector3(10, 0, 0);
+			C<CopyPositionOffset>("Lagger").toCopy = o["Turned"].transform; C<CopyPositionOffset>("Lagger").speed = 0.5f;
 			G("Zero", null, typeof(changeScale));
 			var grid = G("Grid", null, typeof(Grid3D)).GetComponent<Grid3D>();
 			grid.width = 2; grid.height = 1; grid.maxRow = 3; grid.Sort = true;
@@ -205,7 +208,9 @@ public class BehaviourTests : SceneTest
 		Assert.Equal(4, C<Character>("Hero").level);
 		Assert.All(fixers.Select((f, i) => o["Fix" + i].GetComponent<Renderer>()), r => Assert.False(r.enabled));
 		C<Grid3D>("Grid").Sort = true;
-		Host.RunFrames(10);
+		Host.RunFrames(1);
+		Assert.True(Same(o["Lagger"].transform.rotation, 10, 350, 0)); // half way, across 0/360
+		Host.RunFrames(9);
 		for (int i = 0; i < fixers.Length; i++) o["Fix" + i].transform.position = new Vector3(fixers[i].dx, 0, 0);
 		o["Target"].transform.position = new Vector3(3, 0, 0);
 		Host.RunFrames(40);
@@ -218,6 +223,7 @@ public class BehaviourTests : SceneTest
 		Assert.Equal(Vector3.zero, o["Mirror"].transform.position); // copies in the editor only
 		Assert.Equal(new Vector3(3, 2, -5), o["Follower"].transform.position);
 		Assert.True(Same(o["Follower"].transform.rotation, 10, 0, 0));
+		Assert.True(Same(o["Lagger"].transform.rotation, 10, 340, 0)); // the start offset kept at speed 0.5
 		Assert.Equal(new[] { new Vector3(0, 0, 0), new Vector3(2, 0, 0), new Vector3(4, 0, 0), new Vector3(0, 0, 1) },
 			Enumerable.Range(0, 4).Select(i => o["Cell" + i].transform.localPosition));
 		Assert.True(Same(o["ArrowDown"].transform.localRotation, 5, 90, 0));
@@ -272,6 +278,9 @@ public class BehaviourTests : SceneTest
 			G("Menu", null);
 			var sel = G("Items", "Menu", typeof(ItemGameObjectSelection)).GetComponent<ItemGameObjectSelection>();
 			sel.defaultGO = 1; sel.objects = Enumerable.Range(0, 3).Select(i => G("Item" + i, "Items")).ToArray();
+			G("IA", null);
+			var ai = G("None", "IA", typeof(ItemGameObjectSelection)).GetComponent<ItemGameObjectSelection>();
+			ai.defaultGO = -10; ai.objects = new[] { G("Skin", "None") };
 			G("CyborgUI", null);
 			var cy = G("Cyborg", "CyborgUI", typeof(ItemGameObjectSelection)).GetComponent<ItemGameObjectSelection>();
 			cy.playerPrefsName = "cyborg"; cy.objects = Enumerable.Range(0, 3).Select(i => G("Part" + i, "Cyborg")).ToArray();
@@ -293,6 +302,7 @@ public class BehaviourTests : SceneTest
 		Assert.Equal("1100", on("L", 4)); // level 5: two stars
 		Assert.Equal("1110", on("P", 4)); // the portrait is character B's, level 6
 		Assert.Equal("010", on("Item", 3));
+		Assert.Null(C<ItemGameObjectSelection>("None").get_GO_activo()); // the -10 default shows none
 		Assert.Equal("111", on("Part", 3)); // under CyborgUI, Start leaves the parts as they are
 		var items = C<ItemGameObjectSelection>("Items");
 		items.next = true; Host.RunFrames(1); items.next = true; Host.RunFrames(1); items.back = true; Host.RunFrames(1);

@@ -265,6 +265,7 @@ public class StoryTests : StoryTest
 		Started<ModifyStoryModeStage>(m => { m.modifier = 2; m.onStart = true; });
 		Started<ModifyStoryModeStage>(m => { m.modifier = 1; m.onStart = true; });
 		Assert.Equal(3, AnaliticsStoryMode.Instance.stage);
+		Assert.Equal(0.2f, UFE.config.aiOptions.inputFrequency); // the stage's AI input frequency
 		Started<AnaliticsSendWin>();
 		Started<AnaliticsSendLose>();
 		Started<AnaliticsCustomEventMibetia>(e => { e.onStart = true; e.name = "Story map"; });

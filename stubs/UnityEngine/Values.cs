@@ -118,6 +118,14 @@ namespace UnityEngine
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Abs(float f) { return Math.Abs(f); }
         public static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
+        // Lerp of angles in degrees the shortest way round; t is clamped to [0, 1].
+        public static float LerpAngle(float a, float b, float t)
+        {
+            float d = (b - a) % 360;
+            if (d < 0) d += 360;
+            if (d > 180) d -= 360;
+            return a + d * Clamp01(t);
+        }
     }
 
     public static class Random
