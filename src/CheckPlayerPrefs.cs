@@ -9,7 +9,8 @@ public class CheckPlayerPrefs : MonoBehaviour {
 		// granted again.
 		if(PlayerPrefs.GetInt("Rewarded") == 1)
 		{
-			temp = GameObject.Find("CanvasGroup/Canvas/CreditsScreen(Clone)/RewardPanel");
+			// The panel is hidden until shown: GameObject.Find skips inactive objects, Transform.Find does not.
+			temp = GameObject.Find("CanvasGroup/Canvas/CreditsScreen(Clone)").transform.Find("RewardPanel").gameObject;
 			temp.SetActive(true);
 			Singleton<DragonSouls>.Instance.dragonSouls += 36;
 			PlayerPrefs.SetInt("Rewarded", 0);

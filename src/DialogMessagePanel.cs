@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The panel handles one click, then destroys itself; each handler list is cleared after it runs.
+/// The panel handles one click, then destroys itself; either click clears both handler lists.
 /// </summary>
 public class DialogMessagePanel : MessagePanel
 {
@@ -17,7 +17,7 @@ public class DialogMessagePanel : MessagePanel
 
     public void OnButtonClick()
     {
-        
+        OnCancelButtonClick = null;
 
         if (OnOKButtonClick != null)
         {
@@ -32,7 +32,7 @@ public class DialogMessagePanel : MessagePanel
     }
 
     public void OnCancelButtonClicked() {
-        
+        OnOKButtonClick = null;
 
         if (OnCancelButtonClick != null)
         {

@@ -12,16 +12,15 @@ public class EstrellasLoading : MonoBehaviour {
     }
 
     IEnumerator keepStarsUpdated () {
-        // Read once at start, so later level changes are not seen. Any player other than 1 reads
+        // Read on each refresh, so later level changes are seen. Any player other than 1 reads
         // p2Level.
         int estrellasActivadas;
-        if (player == 1) {
-            estrellasActivadas = DificultadManager.Instance.p1Level - 3;
-        } else {
-            estrellasActivadas = DificultadManager.Instance.p2Level - 3;
-        }
         while (true) {
-            
+            if (player == 1) {
+                estrellasActivadas = DificultadManager.Instance.p1Level - 3;
+            } else {
+                estrellasActivadas = DificultadManager.Instance.p2Level - 3;
+            }
             foreach (GameObject g in Estrellas) {
                 g.SetActive(false);
             }

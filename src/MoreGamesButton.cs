@@ -10,8 +10,11 @@ public class MoreGamesButton : MonoBehaviour
     {
         if (isPressed)
         {
-            // Always opens the Android URL; URL_IOS is never read.
+#if UNITY_IOS
+            Application.OpenURL(URL_IOS);
+#else
             Application.OpenURL(URL_Android);
+#endif
         }
     }
 }

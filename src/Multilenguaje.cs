@@ -61,12 +61,13 @@ public class Multilenguaje : Singleton<Multilenguaje> {
 		// Lines are split on '\n' only, so a '\r' stays at the end of the last language field.
 		string[] lineas = txt.Split('\n');
 		foreach (string linea in lineas) {
+			// A blank line, such as a trailing newline, holds no entry and is skipped.
+			if (linea.Trim().Length == 0) continue;
 			string[] trads = linea.Split('|');
 			List<string> idiomas = new List<string>() ;
 			for(int i = 1; i < trads.Length; i++){
 				idiomas.Add(trads[i]);
 			}
-			// A blank line, such as a trailing newline, makes ToInt32 throw.
 			diccionario.Add(new Palabra(System.Convert.ToInt32(trads[0]) , idiomas));
 		}
 	}

@@ -171,7 +171,8 @@ public class TutorialManager : Singleton<TutorialManager> {
 		messagePanel.transform.SetParent(canvas.transform, false);
 		messagePanel.transform.localScale = new Vector3(1,1,1);
 		messagePanel.Message = message;
-		// OK retries the save; this subscribes again on each failure.
+		// OK retries the save; removed first so repeated failures leave one subscription.
+		MessagePanel.OnOKButtonClick -= PerformInitialSave;
 		MessagePanel.OnOKButtonClick += PerformInitialSave;
 	}
 

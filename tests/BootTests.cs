@@ -221,6 +221,8 @@ public class BootTests : GameTest
 	public void LocalisedText_DictionaryAndThousandSeparator()
 	{
 		PlayerPrefs.SetInt("key_idioma", 1);
+		// the dictionary as an editor saves it: a blank line and a trailing newline
+		Host.RegisterPrefab("Diccionario", new TextAsset(Resources.Load<TextAsset>("Diccionario").text.Replace("\n40|", "\n\n40|") + "\n"));
 		Text label = null, amount = null;
 		Host.Build(() =>
 		{
@@ -309,6 +311,7 @@ public class BootTests : GameTest
 		AnswerTutorial(false, false);
 		AccountStorage.failSave = true;
 		Click("TutorialManager", "pickHeroe", "2");
+		Click("TutorialManager", "pickHeroe", "2"); // picked again, fails again: a second panel
 		Assert.Equal("There was a problem saving player data. Try again", PanelText("MessagePanel"));
 		Assert.Empty(UnityEngine.Object.FindObjectsOfType<HitBoxesScript>());
 		Assert.False(PlayerPrefs.HasKey("FIRST_RUN"));
@@ -316,6 +319,7 @@ public class BootTests : GameTest
 		AccountStorage.failSave = false;
 		Click("Canvas/MessagePanel(Clone)", "OnButtonClick");
 		Assert.Equal("no", PlayerPrefs.GetString("FIRST_RUN"));
+		Assert.Single(Host.Log, l => l == "TutorialManager.OnPlayerDataSaved OK"); // one click, one save
 		Until(() => InScene("LoadingAsync"));
 		Assert.True(File.Exists(Path.Combine(dataPath, "account", "save.xml")));
 	}

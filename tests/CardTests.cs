@@ -86,7 +86,7 @@ public class CardTests : GameTest
 		return Host.NewPrefab("CreditsScreen", s =>
 		{
 			s.AddComponent<CreditsScreen>(); s.AddComponent<CheckPlayerPrefs>();
-			At(s.transform, "RewardPanel");
+			At(s.transform, "RewardPanel").SetActive(false); // hidden until shown
 			for (int i = 0; i < count; i++) Face(At(s.transform, Grid.Substring(Screen.Length) + i + ")")).indice = i;
 			Transform detail = At(s.transform, "PanelDetalleCarta", typeof(DetailPanelNavigator)).transform;
 			At(detail, "Name", typeof(Text), typeof(FillName));
@@ -267,7 +267,7 @@ public class CardTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("Rewarded"));
 		Assert.False(PlayerPrefs.HasKey("FIRST_RUN"));
 
-		for (int i = 0; i < 2; i++) { Show(0); Host.RunFrames(2); }
+		for (int i = 0; i < 2; i++) { Show(0); Host.RunFrames(2); Assert.Equal(i == 0, Active(Screen + "RewardPanel")); }
 		Assert.Equal(46, PlayerPrefs.GetInt("dragonSoulsValue"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Rewarded"));
 		Host.Build(() => At(null, "Debug", typeof(DebugAddSoulstones)));

@@ -156,6 +156,7 @@ public class EconomyTests : EconomyTest
 		}
 		IdentityServicesManagerSwitcher switcher = IdentityServicesManagerSwitcher.Instance;
 		switcher.PickGuestServices();
+		switcher.androidServices = switcher.androidGuestServices; // another platform's packet: this build is standalone
 		ResourcesManager.Plutonium = 100;
 		AccountLogin.fail = fail == "login";
 		AccountStorage.failLoad = fail == "load";

@@ -145,7 +145,7 @@ public class MenuTests : StoryTest
 		second.SendMessage("OnCancelButtonClicked");
 		Object.Instantiate(prefab).SendMessage("OnCancelButtonClicked");
 		Host.RunFrames(1);
-		Assert.Equal((0, 1, 1), (message, ok, cancel));
+		Assert.Equal((0, 1, 0), (message, ok, cancel)); // either click clears both lists: no stale handler runs later
 		Assert.True(first == null && second == null);
 	}
 

@@ -30,12 +30,16 @@ namespace FenbeTec
         #region UNITY_METHODS
 
         /// <summary>
-        /// Only the Android flag is checked, so a support without it is removed at start whatever
-        /// the build target; supportForIOS is never read here.
+        /// A support without the flag of the build target (supportForIOS on iOS, else
+        /// supportForAndroid) is removed at start.
         /// </summary>
         private void Awake()
         {
+#if UNITY_IOS
+            if (!supportForIOS)
+#else
             if (!supportForAndroid)
+#endif
             {
                 DestroyImmediate(this);
             }

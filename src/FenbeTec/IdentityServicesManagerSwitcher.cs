@@ -41,8 +41,16 @@ namespace FenbeTec
         public void PickAuthenticatedServices()
         {
             isGuest = false;
+            #if UNITY_ANDROID && !UNITY_EDITOR
             Debug.Log("Android platform");
             PlatformServicesPacket testServices = androidServices;
+        #elif UNITY_IOS && !UNITY_EDITOR
+            Debug.Log("UNITY_IOS platform");
+            PlatformServicesPacket testServices = iOSServices;
+        #else
+            Debug.Log("UNITY_EDITOR/Standalone platform");
+            PlatformServicesPacket testServices = standaloneServices;
+        #endif
             IdentityServicesManager.Instance.Initialize(testServices);
         }
 
