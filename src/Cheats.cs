@@ -59,7 +59,7 @@ public class Cheats : MonoBehaviour
 
     public void playerDataLoaded(int resultCode)
     {
-        if (resultCode == 0)
+        if (resultCode == PlayerDataManager.ResultCodeOk)
         {
             PlayerDataManager.Instance.UpdateGameWithPlayerData();
         }

@@ -133,12 +133,12 @@ public class ComboMoveItem : MonoBehaviour {
 
 
 	/// <summary>
-	/// Gold needs at least 1000 and plutonium at least 3. These thresholds only gate the buttons
+	/// Gold needs at least goldCost and plutonium at least plutoniumCost. These thresholds only gate the buttons
 	/// and are not charged here.
 	/// </summary>
 	public void UpdateButtonStates () {
-		buttonBuyGold.interactable = (ResourcesManager.Gold >= 1000);
-		buttonBuyPlutonium.interactable = (ResourcesManager.Plutonium >= 3);
+		buttonBuyGold.interactable = (ResourcesManager.Gold >= UltimateManager.goldCost);
+		buttonBuyPlutonium.interactable = (ResourcesManager.Plutonium >= UltimateManager.plutoniumCost);
 	} 
 
 
