@@ -38,7 +38,7 @@ public class CheckInternet : MonoBehaviour
             // of itself.
             if (connTextClone == null && this.name != "NoConnectionPanel(Clone)") // and the error message is not already displayed
             {
-                connTextClone = (GameObject)(Instantiate(Resources.Load("NoConnectionPanel")) as GameObject);
+                connTextClone = Instantiate(Resources.Load("NoConnectionPanel")) as GameObject;
                 connTextClone.GetComponent<RectTransform>().SetParent(this.transform.parent, false);
                 connTextClone.GetComponent<RectTransform>().sizeDelta = GetComponentInParent<RectTransform>().sizeDelta;
                 connTextClone.transform.localScale = new Vector3(2, 2, 1);

@@ -17,7 +17,7 @@ class ReadFromText : MonoBehaviour
     private void Read(string nameFile)
     {
         //read from txt file in Resources
-        TextAsset sr = (TextAsset)Resources.Load<TextAsset>(nameFile);
+        TextAsset sr = Resources.Load<TextAsset>(nameFile);
 
         string _localReadData = sr.ToString();
 
