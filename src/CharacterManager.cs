@@ -262,10 +262,10 @@ public class CharacterManager : Singleton<CharacterManager>
             {
                 // Relies on UFE's character array being ordered by the same index; age is checked
                 // as that index and a mismatch is only logged.
-                CharacterInfo cufe = UFE.config.characters[c.index];
-                if (cufe.age != c.index)
+                CharacterInfo characterInfo = UFE.config.characters[c.index];
+                if (characterInfo.age != c.index)
                     Debug.LogError("Index mismatch");
-                Sprite aux = Sprite.Create(cufe.profilePictureSmall, new Rect(0, 0, cufe.profilePictureSmall.width, cufe.profilePictureSmall.height), new Vector2(.5f, .5f));
+                Sprite aux = Sprite.Create(characterInfo.profilePictureSmall, new Rect(0, 0, characterInfo.profilePictureSmall.width, characterInfo.profilePictureSmall.height), new Vector2(.5f, .5f));
                 c.Portraits = aux;
             }
         }

@@ -13,7 +13,7 @@ public class EnergyShopItem : MonoBehaviour {
 	/// The argument is ignored. One handler serves all three events by re-reading the current
 	/// values.
 	/// </summary>
-	private void UpdateState(int newMaxValueFoo) {
+	private void UpdateState(int newValue) {
 
         IAPItem _iapItem = GetComponent<IAPItem>();
 

@@ -16,7 +16,7 @@ public class MaxEnergyShopItem : MonoBehaviour
 		ResourcesManager.OnPlutoniumChange += UpdateState;
    }
 						
-	private void UpdateState(int newMaxValueFoo)
+	private void UpdateState(int newValue)
 	{
 		IAPItem iapItem = GetComponent<IAPItem>();
 		// Uses the first virtual price entry as the plutonium cost.

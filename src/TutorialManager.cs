@@ -16,7 +16,7 @@ public class TutorialManager : Singleton<TutorialManager> {
 	public AudioClip yeah;
 	public MessagePanel messagePanelPrefab;
 
-	private List<Animator> tutorialHeroes3;
+	private List<Animator> tutorialHeroAnimators;
 
 	public bool Earth;
 	public bool Good;
@@ -80,9 +80,9 @@ public class TutorialManager : Singleton<TutorialManager> {
 
 	public void pickHeroe(int n){
 		yeahh ();
-		// tutorialHeroes3 exists only after instanceHeroes, so a pick must come after
+		// tutorialHeroAnimators exists only after instanceHeroes, so a pick must come after
 		// showPickAHero.
-		tutorialHeroes3[n].SetTrigger("pick");
+		tutorialHeroAnimators[n].SetTrigger("pick");
 
 		Singleton<CharacterManager>.Instance.UnlockCharacter(TutorialHeroes[n].index);
 		Singleton<CharacterManager>.Instance.CheckMissingPortraitsAndDownload();
@@ -100,7 +100,7 @@ public class TutorialManager : Singleton<TutorialManager> {
 		Singleton<PlayerDataManager>.Instance.SetPlayerDataDefaultValues();
 
 		for (int i = 0; i < 3; i++) {
-			tutorialHeroes3[i].SetTrigger("pick");
+			tutorialHeroAnimators[i].SetTrigger("pick");
 
 			Singleton<CharacterManager>.Instance.UnlockCharacter(TutorialHeroes[i].index);
 
@@ -123,12 +123,12 @@ public class TutorialManager : Singleton<TutorialManager> {
 				TutorialHeroes.Add(auxc);
 			}
 		}
-		tutorialHeroes3 = new List<Animator>();
+		tutorialHeroAnimators = new List<Animator>();
 		for (int i = 0; i < 3; i++) {
 			GameObject aux = (GameObject)UnityEngine.Object.Instantiate (TutorialHeroes[i].Prefab, PickPrefabsPositions[i].position, PickPrefabsPositions [i].rotation);
 			aux.GetComponent<HitBoxesScript>().enabled = false;
 			aux.transform.localScale = new Vector3(3,3,3);
-			tutorialHeroes3.Add(aux.GetComponent<Animator>());
+			tutorialHeroAnimators.Add(aux.GetComponent<Animator>());
 		}
 	}
 
@@ -163,7 +163,7 @@ public class TutorialManager : Singleton<TutorialManager> {
 
 		// hide heroes to be sure player cannot interact with them
 		for (int i = 0; i < 3; i++) {
-			tutorialHeroes3[i].gameObject.SetActive(false);
+			tutorialHeroAnimators[i].gameObject.SetActive(false);
 		}
 
 		Canvas canvas = GameObject.Find("Canvas").GetComponent<Canvas>();

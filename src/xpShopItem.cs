@@ -9,7 +9,7 @@ public class xpShopItem : MonoBehaviour {
         ResourcesManager.OnPlutoniumChange += UpdateState;
     }
 
-    void UpdateState(int newMaxValueFoo) {
+    void UpdateState(int newValue) {
         SIS.IAPItem iap = GetComponent<SIS.IAPItem>();
         int curr_first_price = SIS.IAPManager.GetIAPObject(iap.productId).virtualPrice[0].amount;
         print("First price amount:" + curr_first_price);
