@@ -37,7 +37,7 @@ public class AdsTests : EconomyTest
 	static Button VideoButton() { return Panel().transform.Find("Options/Video").GetComponent<Button>(); }
 
 	[Fact]
-	public void J12_AfterBattleSpendsEnergyOrOpensThePanelWhoseVideoPaysThenGoesOn()
+	public void AfterBattleSpendsEnergyOrOpensThePanelWhoseVideoPaysThenGoesOn()
 	{
 		Game();
 		Ads();
@@ -67,7 +67,7 @@ public class AdsTests : EconomyTest
 	}
 
 	[Fact]
-	public void J12_CloseDropsTheWaitingActionSoAVideoShowsTheEnergyRewardPanel()
+	public void CloseDropsTheWaitingActionSoAVideoShowsTheEnergyRewardPanel()
 	{
 		Game();
 		Ads();
@@ -96,7 +96,7 @@ public class AdsTests : EconomyTest
 	[Theory]
 	[InlineData(ShowResult.Skipped)]
 	[InlineData(ShowResult.Failed)]
-	public void J12_ASkippedOrFailedVideoGivesNothing(ShowResult result)
+	public void ASkippedOrFailedVideoGivesNothing(ShowResult result)
 	{
 		Game();
 		Ads();
@@ -130,7 +130,7 @@ public class AdsTests : EconomyTest
 	}
 
 	[Fact]
-	public void J16_WithEveryCharacterUnlockedThreePrizesAreOfferedGoldInHundreds()
+	public void WithEveryCharacterUnlockedThreePrizesAreOfferedGoldInHundreds()
 	{
 		Game();
 		Transform[] cards = DailyEvent(true);
@@ -145,7 +145,7 @@ public class AdsTests : EconomyTest
 	}
 
 	[Fact]
-	public void J16_DailyCardsGivePrizesAndACharacterOneCardPerVideoThenEndAndGoBack()
+	public void DailyCardsGivePrizesAndACharacterOneCardPerVideoThenEndAndGoBack()
 	{
 		CharacterManager roster = Game();
 		Transform[] cards = DailyEvent(false);
@@ -187,7 +187,7 @@ public class AdsTests : EconomyTest
 	}
 
 	[Fact]
-	public void J18_AdsFollowTheServerDataCooldownsAndAdsFreeMode()
+	public void AdsFollowTheServerDataCooldownsAndAdsFreeMode()
 	{
 		Game();
 		AdsManager ads = Ads();
@@ -232,7 +232,7 @@ public class AdsTests : EconomyTest
 	[InlineData(ShowResult.Finished, "C")]
 	[InlineData(ShowResult.Skipped, "S")]
 	[InlineData(ShowResult.Failed, "F")]
-	public void J18_AVideoResultReachesItsEvent(ShowResult result, string raised)
+	public void AVideoResultReachesItsEvent(ShowResult result, string raised)
 	{
 		Game();
 		AdsManager ads = Ads();
@@ -245,7 +245,7 @@ public class AdsTests : EconomyTest
 	[Theory]
 	[InlineData("Other", 1)]
 	[InlineData("UnityAds", 2)]
-	public void J18_APlatformMissingFromTheDataStopsInitialisation(string name, int id)
+	public void APlatformMissingFromTheDataStopsInitialisation(string name, int id)
 	{
 		Game();
 		UnityAdsPlatform platform = Object.FindObjectOfType<UnityAdsPlatform>();

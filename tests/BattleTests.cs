@@ -1,4 +1,4 @@
-// J36, J37: battle effects driven by UFE's events (raised as the engine would) and the asset bundle loaders.
+// Battle effects driven by UFE's events (raised as the engine would) and the asset bundle loaders.
 using System;
 using System.Reflection;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// J33–J35, J38, J39: the small scene, UI, transform, star and selector behaviours, each built as a scene holds it and run a few frames.
+// The small scene, UI, transform, star and selector behaviours, each built as a scene holds it and run a few frames.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,7 +28,7 @@ public class BehaviourTests : SceneTest
 {
 	static void Near(float expected, float actual) { Assert.Equal(expected, actual, 3); }
 
-	// A roster as the battle scenes find it: the CharacterManager kept from the roster scene (its Start, J4, ran there, so
+	// A roster as the battle scenes find it: the CharacterManager kept from the roster scene (its Start ran there, so
 	// it is kept from running again) with characters "A", "B"…, and UFE's config listing one CharacterInfo per character.
 	Character[] Roster(params int[] levels)
 	{

@@ -11,7 +11,7 @@ using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
-/// The boot chain J1–J6, started from the example's scenes as Unity starts them.
+/// The boot chain, started from the example's scenes as Unity starts them.
 public class BootTests : GameTest
 {
 	public BootTests()
@@ -91,7 +91,7 @@ public class BootTests : GameTest
 		return port;
 	}
 
-	// J1: the Start scene downloads the ads data, starts the ads, logs in, loads the (absent) save, clears the
+	// The Start scene downloads the ads data, starts the ads, logs in, loads the (absent) save, clears the
 	// stale first-run markers and loads the SplashController's scene.
 	[Fact]
 	public void Boot_InitialisesAdsLogsInLoadsAndOpensTheRoster()
@@ -109,7 +109,7 @@ public class BootTests : GameTest
 		Assert.False(PlayerPrefs.HasKey("FIRST_RUN"));
 	}
 
-	// J1 failure: ads data unreachable -> MessagePanel; its OK downloads again.
+	// Failure: ads data unreachable -> MessagePanel; its OK downloads again.
 	[Fact]
 	public void Boot_AdsDataUnreachable_MessagePanelOkRetries()
 	{
@@ -127,7 +127,7 @@ public class BootTests : GameTest
 		Assert.True(IdentityServicesManager.Instance.IsLoggedIn);
 	}
 
-	// J1 failure: login fails -> DialogMessagePanel; "Retry" logs in again (fails again: a new dialog; then
+	// Failure: login fails -> DialogMessagePanel; "Retry" logs in again (fails again: a new dialog; then
 	// succeeds with the account); in another boot "Play Local" switches to the guest services and logs in.
 	[Fact]
 	public void Boot_LoginFails_DialogRetriesOrPlaysLocal()
@@ -160,7 +160,7 @@ public class BootTests : GameTest
 		Assert.True(Find("Managers/GuestServices").GetComponent<GuestLogin>().IsLoggedIn);
 	}
 
-	// J1 failure: an unreadable account save -> MessagePanel; its OK loads again (now empty) and boots on.
+	// Failure: an unreadable account save -> MessagePanel; its OK loads again (now empty) and boots on.
 	[Fact]
 	public void Boot_LoadError_MessagePanelOkRetries()
 	{
@@ -181,7 +181,7 @@ public class BootTests : GameTest
 		Assert.Null(Find("Canvas/MessagePanel(Clone)"));
 	}
 
-	// J2: the first run shows the language panel; a pick stores key_idioma and loads Start; the flag toggles the
+	// The first run shows the language panel; a pick stores key_idioma and loads Start; the flag toggles the
 	// language and loads Start; with FIRST_RUN "no" the scene goes straight to Start.
 	[Fact]
 	public void LanguageSelection_PickFlagAndLaterRuns()
@@ -216,7 +216,7 @@ public class BootTests : GameTest
 		Assert.True(InScene("Start"));
 	}
 
-	// J3: dictionary texts in the chosen language; amounts get the language's thousand separator.
+	// Dictionary texts in the chosen language; amounts get the language's thousand separator.
 	[Fact]
 	public void LocalisedText_DictionaryAndThousandSeparator()
 	{
@@ -244,7 +244,7 @@ public class BootTests : GameTest
 		Assert.Equal("98,765", amount.text);
 	}
 
-	// J4: a first run goes to the tutorial (J5); a later run applies the saved data, downloads the unlocked
+	// A first run goes to the tutorial; a later run applies the saved data, downloads the unlocked
 	// hero's missing portrait, skips the tutorial and loads LoadingAsync.
 	[Fact]
 	public void RosterStart_LaterRunAppliesSaveAndDownloadsMissingPortraits()
@@ -266,7 +266,7 @@ public class BootTests : GameTest
 		Assert.Equal(new[] { hero }, CharacterManager.Instance.FindUnlockedCharacters().Select(c => c.index));
 	}
 
-	// J5: phases 0-2 open by themselves, later ones on an answer; three distinct heroes of the chosen kind; a pick
+	// Phases 0-2 open by themselves, later ones on an answer; three distinct heroes of the chosen kind; a pick
 	// unlocks that hero, saves fresh data with it, sets FIRST_RUN "no" and loads LoadingAsync.
 	[Fact]
 	public void Tutorial_PhasesPickOfTheChosenKindSaveAndLoad()
@@ -303,7 +303,7 @@ public class BootTests : GameTest
 		Assert.Equal(500, PlayerDataManager.playerData.gold);
 	}
 
-	// J5 failure: a failed save shows a panel (heroes hidden, no FIRST_RUN); its OK saves again and goes on.
+	// Failure: a failed save shows a panel (heroes hidden, no FIRST_RUN); its OK saves again and goes on.
 	[Fact]
 	public void Tutorial_FailedSave_PanelOkRetries()
 	{
@@ -324,7 +324,7 @@ public class BootTests : GameTest
 		Assert.True(File.Exists(Path.Combine(dataPath, "account", "save.xml")));
 	}
 
-	// J6: LoadingAsync loads TrainingRoom asynchronously with the progress on its slider and text; the main menu
+	// LoadingAsync loads TrainingRoom asynchronously with the progress on its slider and text; the main menu
 	// then shows an unlocked hero's portrait and the story label (first run, then a second run from the save).
 	[Fact]
 	public void Loading_ProgressThenTrainingRoomMainMenu()

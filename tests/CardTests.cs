@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using Xunit;
 using static GameScenes;
 
-/// J19–J23: portraits, cards, the showcase's detail view, attribute upgrades and combo moves, after the boot chain
+/// Portraits, cards, the showcase's detail view, attribute upgrades and combo moves, after the boot chain
 /// (language scene → Start → LoadingAsync) and with the showcase opened as UFE opens it.
 public class CardTests : GameTest
 {
@@ -140,7 +140,7 @@ public class CardTests : GameTest
 
 	static int Width(string path) { return Get<Image>(path).sprite?.texture.width ?? 0; } // 0 until a sprite is set
 
-	// ---- J19 portraits ----
+	// ---- portraits ----
 
 	[Fact]
 	public void BootDownloadsTheMissingPortraitsOfUnlockedCharacters()
@@ -197,7 +197,7 @@ public class CardTests : GameTest
 		Assert.Equal(toRequest ? "" : "Hero1", Get<Text>(daily + "bgName/txtName").text);
 	}
 
-	// ---- J20 cards and dragon souls ----
+	// ---- cards and dragon souls ----
 
 	[Fact]
 	public void BigCardUpgradeSpendsSoulsAndUnlocks()
@@ -287,7 +287,7 @@ public class CardTests : GameTest
 		Assert.Equal(2046, PlayerPrefs.GetInt("dragonSoulsValue"));
 	}
 
-	// ---- J21 detail view ----
+	// ---- detail view ----
 
 	[Fact]
 	public void CollectionCardOpensTheDetailViewOnItsCharacter()
@@ -307,7 +307,7 @@ public class CardTests : GameTest
 		Assert.Same(UFE.config.characters[1].profilePictureSmall, Get<Image>(Grid + "1)/Card/Mascara/Ilustracion").sprite.texture);
 	}
 
-	// ---- J22 attribute upgrades ----
+	// ---- attribute upgrades ----
 
 	[Fact]
 	public void UpgradeSpendsXpRaisesTheLevelAndIsSaved()
@@ -347,7 +347,7 @@ public class CardTests : GameTest
 		Assert.False(Get<Button>(row + "Upgrade").interactable);
 	}
 
-	// ---- J23 combo moves ----
+	// ---- combo moves ----
 
 	[Fact]
 	public void CombosAreBoughtEquippedAndAppliedToTheFighter()

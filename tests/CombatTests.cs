@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 using static CardTests;
 
-/// J24: the fighters' attributes applied when UFE's game begins, from the boot's characters.
+/// The fighters' attributes applied when UFE's game begins, from the boot's characters.
 public class CombatTests : GameTest
 {
 	/// Boots with heroes 0 (attack 2, defence 1, velocity 3) and 1 (attack 4), then the battle.

@@ -104,7 +104,7 @@ public class EconomyTests : EconomyTest
 	}
 
 	[Fact]
-	public void J7_CheatsSaveAndLoadAndTheFirstAplierRestoreEveryField()
+	public void CheatsSaveAndLoadAndTheFirstAplierRestoreEveryField()
 	{
 		CharacterManager roster = Game();
 		GameObject cheats = null;
@@ -129,7 +129,7 @@ public class EconomyTests : EconomyTest
 	[Theory]
 	[InlineData(null, 2)]
 	[InlineData("<PlayerData><energy>x", 1)]
-	public void J7_LoadGivesEmptyWithoutSaveAndErrorForAnUnreadableOne(string file, int code)
+	public void LoadGivesEmptyWithoutSaveAndErrorForAnUnreadableOne(string file, int code)
 	{
 		Game();
 		if (file != null) File.WriteAllText(GuestSave, file);
@@ -146,7 +146,7 @@ public class EconomyTests : EconomyTest
 	[InlineData(5, "login", false, 100)]
 	[InlineData(5, "load", false, 100)]
 	[InlineData(5, "save", false, 100)]
-	public void J8_MigrationKeepsTheWorthierDataOrRestoresTheGuest(int account, string fail, bool migrated, int plutonium)
+	public void MigrationKeepsTheWorthierDataOrRestoresTheGuest(int account, string fail, bool migrated, int plutonium)
 	{
 		Game(guest: false);
 		if (account >= 0)
@@ -172,7 +172,7 @@ public class EconomyTests : EconomyTest
 	}
 
 	[Fact]
-	public void J9_UnlocksReportTheCountToTheFiveAchievementsAndTheViewsAreAsked()
+	public void UnlocksReportTheCountToTheFiveAchievementsAndTheViewsAreAsked()
 	{
 		Game();
 		GameObject ui = null;
@@ -192,7 +192,7 @@ public class EconomyTests : EconomyTest
 	static string Text(string path) { return GameObject.Find(path).GetComponent<Text>().text; }
 
 	[Fact]
-	public void J10_EveryDisplayFollowsTheCheatsChanges()
+	public void EveryDisplayFollowsTheCheatsChanges()
 	{
 		Game();
 		GameObject hud = null;
@@ -224,7 +224,7 @@ public class EconomyTests : EconomyTest
 	[Theory]
 	[InlineData(8, true)]
 	[InlineData(9, false)]
-	public void J10_TheBarClickOpensTheEnergyPanelOnlyWhenACombatMoreFits(int energy, bool opens)
+	public void TheBarClickOpensTheEnergyPanelOnlyWhenACombatMoreFits(int energy, bool opens)
 	{
 		Game();
 		Checker();
@@ -243,7 +243,7 @@ public class EconomyTests : EconomyTest
 	[Theory]
 	[InlineData(17, 3, 2)]
 	[InlineData(501, 10, 0)]
-	public void J11_EnergyCatchesUpOnePointPerFiveMinutesOrFillsAfter500(int minutesOld, int energy, int minutesCarried)
+	public void EnergyCatchesUpOnePointPerFiveMinutesOrFillsAfter500(int minutesOld, int energy, int minutesCarried)
 	{
 		Game();
 		ResourcesManager.Energy = 0;
@@ -253,7 +253,7 @@ public class EconomyTests : EconomyTest
 	}
 
 	[Fact]
-	public void J13_ShopItemsFollowPricesBalancesPurchasesAndSignIn()
+	public void ShopItemsFollowPricesBalancesPurchasesAndSignIn()
 	{
 		Game();
 		var items = new Dictionary<string, GameObject>();
@@ -297,7 +297,7 @@ public class EconomyTests : EconomyTest
 	[InlineData(0, 10, false, false)]
 	[InlineData(1, 20, true, false)]
 	[InlineData(2, 30, true, true)]
-	public void J14_MaxEnergyLevelMapsToMaxAndPurchaseFlagsBothWays(int level, int max, bool first, bool second)
+	public void MaxEnergyLevelMapsToMaxAndPurchaseFlagsBothWays(int level, int max, bool first, bool second)
 	{
 		Game();
 		DBManager.SetToPurchased("max_energy_1");
@@ -310,7 +310,7 @@ public class EconomyTests : EconomyTest
 	}
 
 	[Fact]
-	public void J15_DailyEventOpensOnALaterDayAndTheMenuClickRecordsTodaySavesAndLoadsIt()
+	public void DailyEventOpensOnALaterDayAndTheMenuClickRecordsTodaySavesAndLoadsIt()
 	{
 		Game();
 		int loads = 0;
@@ -341,7 +341,7 @@ public class EconomyTests : EconomyTest
 	}
 
 	[Fact]
-	public void J17_ALaterDayRestoresTheVideosToWatchAndTheDayIsSaved()
+	public void ALaterDayRestoresTheVideosToWatchAndTheDayIsSaved()
 	{
 		Game();
 		Apply(d => { d.lastVideoRestorationSinceEpoch = Today; return d; });

@@ -12,7 +12,7 @@ using Object = UnityEngine.Object;
 public class MenuTests : StoryTest
 {
 	[Fact]
-	public void J28_MainMenuShowsBannerLanguageMusicPortraitAndRankLabel()
+	public void MainMenuShowsBannerLanguageMusicPortraitAndRankLabel()
 	{
 		PlayerPrefs.SetInt("key_idioma", 1);
 		UFE.completedWorlds = 7;
@@ -37,7 +37,7 @@ public class MenuTests : StoryTest
 	[InlineData(5, "Story mode, rank 0")]
 	[InlineData(17, "Story mode, rank 2")]
 	[InlineData(18, "Story mode, rank 3+")]
-	public void J28_StoryLabelFollowsRankTopRankIsYellowAMissingPortraitKeepsTheSprite(int worlds, string label)
+	public void StoryLabelFollowsRankTopRankIsYellowAMissingPortraitKeepsTheSprite(int worlds, string label)
 	{
 		UFE.completedWorlds = worlds;
 		UFE.language = null;
@@ -53,7 +53,7 @@ public class MenuTests : StoryTest
 	}
 
 	[Fact]
-	public void J28_ModeChoiceVersusAfterBattleNetworkAndAuxScreens()
+	public void ModeChoiceVersusAfterBattleNetworkAndAuxScreens()
 	{
 		Host.Build(() => Menu(0));
 		UFE.config.networkOptions.port = 7777;
@@ -108,7 +108,7 @@ public class MenuTests : StoryTest
 	}
 
 	[Fact]
-	public void J29_MessageShowsOkRunsItsHandlersOnceAndThePanelGoes()
+	public void MessageShowsOkRunsItsHandlersOnceAndThePanelGoes()
 	{
 		ClearPanelEvents();
 		AskForPermissions ask = Started<AskForPermissions>(a => a.messagePanelPrefab = Panel<MessagePanel>());
@@ -130,7 +130,7 @@ public class MenuTests : StoryTest
 	}
 
 	[Fact]
-	public void J29_DialogOkAndCancelRunOnlyTheirOwnHandlers()
+	public void DialogOkAndCancelRunOnlyTheirOwnHandlers()
 	{
 		ClearPanelEvents();
 		DialogMessagePanel prefab = Panel<DialogMessagePanel>();
@@ -163,7 +163,7 @@ public class MenuTests : StoryTest
 	}
 
 	[Fact]
-	public void J30_RateMeShowsOnceAfterTwoMinutesStarsFillFourOpenTheStore()
+	public void RateMeShowsOnceAfterTwoMinutesStarsFillFourOpenTheStore()
 	{
 		Host.Build(() => Roster(2, 0).RateMePanel = RateMePrefab());
 		Host.RunFrames(1, 121f);
@@ -184,7 +184,7 @@ public class MenuTests : StoryTest
 	}
 
 	[Fact]
-	public void J30_RateMeWaitsTwoMinutesAndNotOnceRated()
+	public void RateMeWaitsTwoMinutesAndNotOnceRated()
 	{
 		Host.Build(() => Roster(1).RateMePanel = RateMePrefab());
 		Started<UpdateCharactersAvailable>();
@@ -197,7 +197,7 @@ public class MenuTests : StoryTest
 	[Theory]
 	[InlineData(3, false, null)]
 	[InlineData(5, true, "OpenURL: http://www.amazon.com/gp/mas/dl/android?p=com.mitato.superherofighter3")]
-	public void J30_EveryRatingIsStoredOnlyFourOrFiveStarsOpenAStore(int stars, bool amazon, string url)
+	public void EveryRatingIsStoredOnlyFourOrFiveStarsOpenAStore(int stars, bool amazon, string url)
 	{
 		RateMe rate = Object.Instantiate(RateMePrefab()).GetComponent<RateMe>();
 		rate.AmazonBuild = amazon;
@@ -220,7 +220,7 @@ public class MenuTests : StoryTest
 	}
 
 	[Fact]
-	public void J31_OfflineShowsNoConnectionPanelAndStopsTimeRetryOnlineRemovesItAndTimeRuns()
+	public void OfflineShowsNoConnectionPanelAndStopsTimeRetryOnlineRemovesItAndTimeRuns()
 	{
 		string online = Offline();
 		GameObject panel = GameObject.Find("Canvas/NoConnectionPanel(Clone)");
@@ -236,7 +236,7 @@ public class MenuTests : StoryTest
 	}
 
 	[Fact]
-	public void J31_RetryStillOfflineKeepsOnePanelOnlineStartShowsNone()
+	public void RetryStillOfflineKeepsOnePanelOnlineStartShowsNone()
 	{
 		string online = Offline();
 		GameObject.Find("NoConnectionPanel(Clone)").SendMessage("Retry");
@@ -254,7 +254,7 @@ public class MenuTests : StoryTest
 	}
 
 	[Fact]
-	public void J32_CheatsPanelHandlersDoWhatTheirNamesSay()
+	public void CheatsPanelHandlersDoWhatTheirNamesSay()
 	{
 		Cheats cheats = null;
 		GameObject give = null;

@@ -126,7 +126,7 @@ public class StoryTests : StoryTest
 	float GridX() { return ((RectTransform)map.transform.Find("WorldsGrid")).anchoredPosition.x; }
 
 	[Fact]
-	public void J25_StoryMapShowsCurrentWorldDownloadsItsEnemiesAndPlays()
+	public void StoryMapShowsCurrentWorldDownloadsItsEnemiesAndPlays()
 	{
 		UFE.currentScreenName = null;
 		Map(8, 3);
@@ -163,7 +163,7 @@ public class StoryTests : StoryTest
 	[Theory]
 	[InlineData(0, 4550f, false, true)] // first world: checked at once, no way back
 	[InlineData(11, -4530f, true, false)] // second pass, last world: no way on
-	public void J25_ArrowsHideAtTheEndsOfTheMap(int completed, float x, bool last, bool next)
+	public void ArrowsHideAtTheEndsOfTheMap(int completed, float x, bool last, bool next)
 	{
 		Map(completed, 0);
 		Host.RunFrames(30);
@@ -173,7 +173,7 @@ public class StoryTests : StoryTest
 	}
 
 	[Fact]
-	public void J25_PortraitOnDiskCountsAsDownloadedAFailedDownloadClosesTheLoadingPanel()
+	public void PortraitOnDiskCountsAsDownloadedAFailedDownloadClosesTheLoadingPanel()
 	{
 		Map(0, 0, () =>
 		{
@@ -204,7 +204,7 @@ public class StoryTests : StoryTest
 	}
 
 	[Fact]
-	public void J26_BeforeAndAfterScreensShowTheOpponentChampionScreenShowsTheWorld()
+	public void BeforeAndAfterScreensShowTheOpponentChampionScreenShowsTheWorld()
 	{
 		PlayerPrefs.SetInt("OpponentCharIndex", 3);
 		LoadStoryModeChamp.worldDesciptionCode = 163;
@@ -244,7 +244,7 @@ public class StoryTests : StoryTest
 	[Theory]
 	[InlineData(ScreenPrePostBattle.TypeScreen.Before, "Quote before fighting character 37")]
 	[InlineData(ScreenPrePostBattle.TypeScreen.After, "Quote after fighting character 37")]
-	public void J26_QuotesOfAddedCharactersStartAt186(ScreenPrePostBattle.TypeScreen type, string quote)
+	public void QuotesOfAddedCharactersStartAt186(ScreenPrePostBattle.TypeScreen type, string quote)
 	{
 		PlayerPrefs.SetInt("OpponentCharIndex", 37);
 		Host.Build(() => Roster(40));
@@ -256,7 +256,7 @@ public class StoryTests : StoryTest
 	}
 
 	[Fact]
-	public void J27_StageCountsWinsAndLossesAndStoryProgressCounts()
+	public void StageCountsWinsAndLossesAndStoryProgressCounts()
 	{
 		Analytics.gua.hits.Clear();
 		UFE.config = ScriptableObject.CreateInstance<GlobalInfo>();
@@ -288,7 +288,7 @@ public class StoryTests : StoryTest
 	}
 
 	[Fact]
-	public void J27_StageModifierIsADelta()
+	public void StageModifierIsADelta()
 	{
 		UFE.config = ScriptableObject.CreateInstance<GlobalInfo>();
 		ModifyStoryModeStage up = Started<ModifyStoryModeStage>(m => m.modifier = 2);
