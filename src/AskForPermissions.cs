@@ -12,7 +12,7 @@ public class AskForPermissions : MonoBehaviour {
 	
 	public void ShowMessagePanel(string message)
 	{
-		MessagePanel mp = Instantiate(messagePanelPrefab) as MessagePanel;
+		MessagePanel mp = Instantiate(messagePanelPrefab);
 		// false keeps the prefab's local layout instead of its world position when it is parented
 		// here.
 		mp.transform.SetParent(this.transform, false);

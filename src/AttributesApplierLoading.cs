@@ -10,7 +10,7 @@ public class AttributesApplierLoading : MonoBehaviour {
 		if (UFE.GetPlayer1() == UFE.GetPlayer2()) {
 			print ("same character info");
 
-			CharacterInfo characterCopy = (CharacterInfo)Instantiate(UFE.config.player2Character);
+			CharacterInfo characterCopy = Instantiate(UFE.config.player2Character);
 			UFE.config.player2Character = characterCopy;
 		}
 

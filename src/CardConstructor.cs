@@ -145,7 +145,7 @@ public class CardConstructor : MonoBehaviour {
 		if(gameObject.tag.Equals ("CharacterPicker")) {
 			// The mini panel is created once and reused across rebuilds.
 			if(miniPanel == null) {
-				miniPanel = (Instantiate(attributesMiniPanelPrefab) as GameObject).GetComponent<AttributesMiniPanel>();
+				miniPanel = Instantiate(attributesMiniPanelPrefab).GetComponent<AttributesMiniPanel>();
 				// false keeps the prefab's local layout under the card.
 				miniPanel.GetComponent<RectTransform>().SetParent(transform, false);
 			}

@@ -29,7 +29,7 @@ public class EnergyChecker : Singleton<EnergyChecker> {
     }
 
     public void ShowEnergyPanel(){
-        energyPanel = Instantiate(energyPanelPrefab) as GameObject;
+        energyPanel = Instantiate(energyPanelPrefab);
         energyPanel.GetComponent<RectTransform>().SetParent(GameObject.Find("Canvas").transform, false);
     }
 

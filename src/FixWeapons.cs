@@ -174,7 +174,7 @@ public class FixWeapons : MonoBehaviour {
             // A replacement copy does not carry the finishPos and finishRot recorded from the old
             // obj.
             Destroy(copy);
-            obj = copy = Instantiate(tempObj) as GameObject;
+            obj = copy = Instantiate(tempObj);
         }
         trigger = true;
         // The trail turns on 0.2 seconds later, so its first frame does not streak from the prop's

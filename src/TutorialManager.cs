@@ -125,7 +125,7 @@ public class TutorialManager : Singleton<TutorialManager> {
 		}
 		tutorialHeroAnimators = new List<Animator>();
 		for (int i = 0; i < 3; i++) {
-			GameObject aux = (GameObject)UnityEngine.Object.Instantiate (TutorialHeroes[i].Prefab, PickPrefabsPositions[i].position, PickPrefabsPositions [i].rotation);
+			GameObject aux = UnityEngine.Object.Instantiate (TutorialHeroes[i].Prefab, PickPrefabsPositions[i].position, PickPrefabsPositions [i].rotation);
 			aux.GetComponent<HitBoxesScript>().enabled = false;
 			aux.transform.localScale = new Vector3(3,3,3);
 			tutorialHeroAnimators.Add(aux.GetComponent<Animator>());
