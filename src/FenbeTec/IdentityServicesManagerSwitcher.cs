@@ -41,36 +41,14 @@ namespace FenbeTec
         public void PickAuthenticatedServices()
         {
             isGuest = false;
-            #if UNITY_ANDROID && !UNITY_EDITOR
-            Debug.Log("Android platform");
-            PlatformServicesPacket testServices = androidServices;
-        #elif UNITY_IOS && !UNITY_EDITOR
-            Debug.Log("UNITY_IOS platform");
-            PlatformServicesPacket testServices = iOSServices;
-        #else
-            Debug.Log("UNITY_EDITOR/Standalone platform");
-            PlatformServicesPacket testServices = standaloneServices;
-        #endif
-            IdentityServicesManager.Instance.Initialize(testServices);
+            IdentityServicesManager.Instance.Initialize(PickPlatformServices(androidServices, iOSServices, standaloneServices));
         }
 
         //Picks guest servers and initialize the IdentityServicesManager on that platform
         public void PickGuestServices()
         {
             isGuest = true;
-            #if UNITY_ANDROID && !UNITY_EDITOR
-            Debug.Log("Android platform");
-            PlatformServicesPacket testServices = androidGuestServices;
-        #elif UNITY_IOS && !UNITY_EDITOR
-            Debug.Log("UNITY_IOS platform");
-            PlatformServicesPacket testServices = iOSGuestServices;
-        #else
-            Debug.Log("UNITY_EDITOR/Standalone platform");
-            PlatformServicesPacket testServices = standaloneGuestServices;
-        #endif
-
-            IdentityServicesManager.Instance.Initialize(testServices);
-            
+            IdentityServicesManager.Instance.Initialize(PickPlatformServices(androidGuestServices, iOSGuestServices, standaloneGuestServices));
         }
 
         //Main ender of the switcher, if it succesfully loads the game in every step the user
@@ -96,6 +74,21 @@ namespace FenbeTec
 
 
         #region PRIVATE_METHODS
+
+        //The packet of the platform this build runs on
+        private static PlatformServicesPacket PickPlatformServices(PlatformServicesPacket android, PlatformServicesPacket iOS, PlatformServicesPacket standalone)
+        {
+            #if UNITY_ANDROID && !UNITY_EDITOR
+            Debug.Log("Android platform");
+            return android;
+        #elif UNITY_IOS && !UNITY_EDITOR
+            Debug.Log("UNITY_IOS platform");
+            return iOS;
+        #else
+            Debug.Log("UNITY_EDITOR/Standalone platform");
+            return standalone;
+        #endif
+        }
 
         //Picks guest or authenticated services at wake-up, so the manager is ready before any login
         void Awake() { if (isGuest) PickGuestServices(); else PickAuthenticatedServices(); }
